@@ -1,0 +1,9 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+    public partial class LiuYan : System.Web.UI.Page
+    {     
+    }
