@@ -82,6 +82,7 @@ public static class DB
     //以指定角色登录，返回登录后转向的地址
     public static string User_Roles(string user, string role)
     {
+        FormsAuthentication.Initialize();
         FormsAuthenticationTicket ticket = new FormsAuthenticationTicket(1, user, DateTime.Now,
             DateTime.Now.AddMinutes(FormsAuthentication.Timeout.TotalMinutes), false, role);
         HttpCookie cookie = new HttpCookie(FormsAuthentication.FormsCookieName, FormsAuthentication.Encrypt(ticket));
