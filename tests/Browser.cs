@@ -46,6 +46,7 @@ public class Browser
     public Page Submit(Page page, string button, Dictionary<string, string> fields = null, params (string name, string file, byte[] data)[] files)
     {
         var form = Fields(page.Html);
+        button = Name(page.Html, button);
         if (Regex.IsMatch(page.Html, "<input[^>]*type=\"image\"[^>]*name=\"" + Regex.Escape(button) + "\""))
         {
             form[button + ".x"] = "1";
@@ -62,7 +63,7 @@ public class Browser
     public Page PostBack(Page page, string target, string argument = "", Dictionary<string, string> fields = null)
     {
         var form = Fields(page.Html);
-        form["__EVENTTARGET"] = target;
+        form["__EVENTTARGET"] = Name(page.Html, target);
         form["__EVENTARGUMENT"] = argument;
         return Post(page, form, fields);
     }
@@ -71,7 +72,8 @@ public class Browser
     {
         foreach (var f in fields ?? new Dictionary<string, string>())
         {
-            if (f.Value == null) form.Remove(f.Key); else form[f.Key] = f.Value;
+            string name = Name(page.Html, f.Key);
+            if (f.Value == null) form.Remove(name); else form[name] = f.Value;
         }
         string action = WebUtility.HtmlDecode(Regex.Match(page.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
         var request = new HttpRequestMessage(HttpMethod.Post, new Uri(page.Url, action));
@@ -83,7 +85,7 @@ public class Browser
         {
             var content = new MultipartFormDataContent();
             foreach (var f in form) content.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
-            foreach (var f in files) content.Add(new ByteArrayContent(f.data), f.name, f.file);
+            foreach (var f in files) content.Add(new ByteArrayContent(f.data), Name(page.Html, f.name), f.file);
             request.Content = content;
         }
         return Send(request);
@@ -124,6 +126,14 @@ public class Browser
             form[Attr(m.Groups[1].Value, "name")] = WebUtility.HtmlDecode(m.Groups[2].Value).TrimStart('\r', '\n');
         }
         return form;
+    }
+
+    // The full form name of a control given by its own ID (ctl00$ContentPlaceHolder1$t_user for t_user).
+    private static string Name(string html, string id)
+    {
+        if (id == null || html.Contains("name=\"" + id + "\"")) return id;
+        var m = Regex.Match(html, "([\\w$]*\\$" + Regex.Escape(id) + ")(?=[\"'&])");
+        return m.Success ? m.Groups[1].Value : id;
     }
 
     private static string Attr(string attrs, string name)
