@@ -10,6 +10,7 @@ fcgi_port=${FCGI_PORT:-$((port + 1))}
 [ -f "$site/bin/Site.dll" ] || { echo "build first: dotnet build web/Site.csproj" >&2; exit 1; }
 [ -f "$site/App_Data/site.db" ] || sqlite3 "$site/App_Data/site.db" < "$site/App_Data/schema.sql" > /dev/null
 run=$(mktemp -d)
+chmod 755 "$run"  # nginx workers (not root) keep large request bodies in $run/body
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;
 pid $run/nginx.pid;
