@@ -31,6 +31,7 @@ public class Edit_pwd : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
+        if (!Page.IsValid) { return; }
         OleDbConnection conn = DB.CreatCon();
         conn.Open();
 

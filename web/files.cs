@@ -220,6 +220,7 @@ public class Ask : System.Web.UI.UserControl
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
+        if (!Page.IsValid) { return; }
         string c1 = DB.Login_user();
         if (c1 == "")
         {
