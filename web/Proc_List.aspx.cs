@@ -51,7 +51,7 @@ public partial class Proc_List : System.Web.UI.Page
                 string clname = cmd.ExecuteScalar().ToString();
                 HyperLink1.Text = clname;
                 HyperLink1.NavigateUrl = "show_Proc.aspx?class1=" + lb_class1.Text + "&name=" + clname;
-                HyperLink2.NavigateUrl = "ask.aspx?mc=" + lb_mc.Text+"&bh="+lb_bz.Text;
+                HyperLink2.NavigateUrl = "ask.aspx?mc=" + lb_mc.Text+"&bh="+Lb_bh.Text;
                 
             }
         }

@@ -97,17 +97,15 @@ public class Vote : System.Web.UI.UserControl
     }
       protected void ImageButton4_Click(object sender, ImageClickEventArgs e)
     {
+        if (my_cookie.GetCookie(this.Lb_id.Text) != null)
+        {
+            Jscript.Alert("对于同一个投票,一天内只能投票1次,Thanks!");
+            return;
+        }
         if (Opreat.addvote(this.RadioButtonList1.SelectedValue))
         {
-            if (my_cookie.GetCookie(this.Lb_id.Text) == null)
-            {
-                my_cookie.SetCookie(this.Lb_id.Text, "0", 1);
-                Jscript.Alert("投票成功!");
-            }
-            else
-            {
-                Jscript.Alert("对于同一个投票,一天内只能投票1次,Thanks!");
-            }
+            my_cookie.SetCookie(this.Lb_id.Text, "0", 1);
+            Jscript.Alert("投票成功!");
         }
         else
         {

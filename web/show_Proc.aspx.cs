@@ -107,9 +107,9 @@ using System.Data.OleDb;
         {
             HyperLink1.Visible = true; HyperLink2.Visible = true;
             HyperLink1.Text = ">>" + dr1.SelectedItem.Text;
-            HyperLink1.NavigateUrl = "show_News.aspx?class1=" + dr1.SelectedValue + "&name=" + dr1.SelectedItem.Text;
+            HyperLink1.NavigateUrl = "show_Proc.aspx?class1=" + dr1.SelectedValue + "&name=" + dr1.SelectedItem.Text;
             HyperLink2.Text = ">>" + dr2.SelectedItem.Text;
-            HyperLink2.NavigateUrl = "show_News.aspx?class1=" + dr1.SelectedValue + "&class2=" + dr2.SelectedValue;
+            HyperLink2.NavigateUrl = "show_Proc.aspx?class1=" + dr1.SelectedValue + "&class2=" + dr2.SelectedValue;
         }
 
         public void GetData()
@@ -159,7 +159,7 @@ using System.Data.OleDb;
             }
             if (TextBox3.Text != "")
             {
-                lb_where.Text = lb_where.Text + " and name_" + lan + " like '%" + TextBox3.Text.Replace("'", "''") + "%'";
+                lb_where.Text = lb_where.Text + " and mc_" + lan + " like '%" + TextBox3.Text.Replace("'", "''") + "%'";
             }
             hk();
             GetData();

@@ -85,8 +85,8 @@ using System.Data.OleDb;
         protected void ImageButton1_Click1(object sender, ImageClickEventArgs e)
         {
             string lan = Opreat.returnLanguage();
-            lb_sql.Text = "select * from job_" + lan + " where " + lb_where.Text + " order by id desc";
             lb_where.Text = "id <> -1";
+            lb_sql.Text = "select * from job_" + lan + " where " + lb_where.Text + " order by id desc";
             if (TextBox1.Text != string.Empty)
             {
                 lb_where.Text = lb_where.Text + " and jobname like '%" + TextBox1.Text.Replace("'", "''") + "%'";
