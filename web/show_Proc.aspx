@@ -1,0 +1,18 @@
+﻿<%@ Page Language="C#" MasterPageFile="~/web.master" Inherits="Show_Proc" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:DataList ID="DataList2" runat="server">
+<ItemTemplate><a href='show_Proc.aspx?<%# Eval("parentID").ToString() == "0" ? "class1=" + Eval("id") : "class1=" + Eval("parentID") + "&class2=" + Eval("id") %>&name=<%# Eval("className") %>'><%# Eval("className") %></a></ItemTemplate>
+</asp:DataList>
+<a href="show_Proc.aspx">产品展示</a> <asp:HyperLink ID="HyperLink1" runat="server" /> <asp:HyperLink ID="HyperLink2" runat="server" />
+<asp:Label ID="lb_class1" runat="server" Visible="false" /><asp:Label ID="lb_class2" runat="server" Visible="false" />
+<asp:Label ID="lbname" runat="server" Visible="false" /><asp:Label ID="lb_where" runat="server" Visible="false" />
+<p><asp:DropDownList ID="dr1" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dr1_SelectedIndexChanged" />
+<asp:DropDownList ID="dr2" runat="server" />
+名称 <asp:TextBox ID="TextBox3" runat="server" /> <asp:Button ID="Button1" runat="server" Text="搜索" OnClick="Button1_Click" /></p>
+<asp:DataList ID="DataList1" runat="server" RepeatDirection="Horizontal" RepeatColumns="5">
+<ItemTemplate><a href='Proc_List.aspx?id=<%# Eval("id") %>'><img src='<%# Eval("image") %>' alt='<%# Eval("mc") %>' /><br /><%# Eval("mc") %></a><br /><%# Eval("bh") %> <%# Eval("gg") %> <%# Eval("dw") %> <%# Eval("bz") %></ItemTemplate>
+</asp:DataList>
+<p>第 <asp:Label ID="lb_page" runat="server" Text="1" /> / <asp:Label ID="lb_pagecount" runat="server" /> 页
+<asp:ImageButton ID="ImageButton3" runat="server" ImageUrl="~/images/blank.gif" AlternateText="上一页" OnClick="ImageButton1_Click" />
+<asp:ImageButton ID="ImageButton4" runat="server" ImageUrl="~/images/blank.gif" AlternateText="下一页" OnClick="ImageButton2_Click" /></p>
+</asp:Content>
