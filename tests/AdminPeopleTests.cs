@@ -60,6 +60,7 @@ public class AdminPeopleTests
         Assert.Equal("留言回复成功", saved.Alerts.Single());
         Assert.Contains("留言GB11<br />\n回复：谢谢来信<", b.Follow(saved).Html.Replace("\r", ""));
         Assert.Equal("谢谢来信", site.Sql("select huifu from liuyan where liuyan='留言GB11'"));
+        Assert.Contains("谢谢来信", b.Get("liuyan.aspx").Html);
 
         Assert.Equal("admin_LiuYan.aspx", b.PostBack(page, row + "LinkButton1").Location);
         Assert.Equal("0", site.Sql("select count(*) from liuyan where liuyan='留言GB11'"));
@@ -117,6 +118,7 @@ public class AdminPeopleTests
         Assert.Equal("广东深圳南山|2|全职|20岁到35之间|本科或以上|机械|2030-06-30|能出差",
             site.Sql("select address,renshu,jobType,nlyq,xl,zy,end_time,qita from job_c where jobname='焊工J7'"));
         string id = site.Sql("select id from job_c where jobname='焊工J7'");
+        Assert.Contains("焊工J7", b.Get("talent.aspx").Html);
 
         var list = b.Get("Admin/Admin_job.aspx");
         var found = b.Submit(list, "Button1", F("t_title", "J7"));
@@ -160,6 +162,8 @@ public class AdminPeopleTests
         var oedit = b.PostBack(options, orow + "LinkButton2");
         Assert.Equal("修改成功", b.PostBack(oedit, orow + "LinkButton3", fields: F(orow + "TextBox1", "选项乙", orow + "TextBox3", "5")).Alerts.Single());
         Assert.Equal("选项乙|5", site.Sql("select voteName_c,[sum] from vote2 where voteid=" + id));
+        Assert.Contains("选项乙", b.Get("default.aspx").Html);
+        Assert.Contains("选项乙", b.Get("Show_vote.aspx?id=" + id).Html);
         Assert.Equal("删除成功", b.PostBack(b.Get("Admin/" + link), orow + "LinkButton1").Alerts.Single());
         Assert.Equal("0", site.Sql("select count(*) from vote2 where voteid=" + id));
 

@@ -42,6 +42,7 @@ public class AdminSiteTests
         page = browser.Submit(page, "Button1", F("FCK1", "<p>七天无理由退换</p>"));
         Assert.Contains("修改成功", page.Alerts);
         Assert.Equal("<p>七天无理由退换</p>", site.Sql("select content_c from Company_info where id=" + id));
+        Assert.Contains("<p>七天无理由退换</p>", browser.Get("Show_Info.aspx?id=" + id).Html);
     }
 
     [Fact]
@@ -151,6 +152,7 @@ public class AdminSiteTests
         Assert.Contains("请选择要操作的项!", browser.Submit(page, "Button3").Alerts);
         Assert.Contains("操作成功!", browser.Submit(page, "Button3", F(row + "a", "on")).Alerts);
         Assert.Equal("1", site.Sql("select show from Menu where title='服务承诺'"));
+        Assert.Contains(">服务承诺</a>", browser.Get("default.aspx").Html);
 
         page = browser.PostBack(page, row + "lb_edit");
         Assert.Contains("排序必须为整数!", browser.PostBack(page, row + "lb_update", "", F(row + "TextBox3", "前面")).Alerts);
@@ -162,6 +164,7 @@ public class AdminSiteTests
 
         browser.Submit(page, "Button4", F(row + "a", "on"));
         Assert.Equal("0", site.Sql("select show from Menu where title='我们的承诺'"));
+        Assert.DoesNotContain("我们的承诺", browser.Get("default.aspx").Html);
         browser.Submit(page, "Button2", F(row + "a", "on"));
         Assert.Equal("0", site.Sql("select count(*) from Menu where title='我们的承诺'"));
     }
@@ -183,6 +186,7 @@ public class AdminSiteTests
         Assert.Contains(">星辰科技有限公司</a>", text);
         Assert.Contains("星辰版权 管理员:", text);
         Assert.Contains("<uc:Menu", text);
+        Assert.Contains("<title>星辰科技</title>", browser.Get("talent.aspx").Html);
         browser.Submit(page, "btn");
         File.WriteAllBytes(master, before);
     }
