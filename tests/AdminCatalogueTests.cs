@@ -1,3 +1,4 @@
+using static Browser;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -11,13 +12,6 @@ public class AdminCatalogueTests
     private readonly Site site;
 
     public AdminCatalogueTests(Site site) => this.site = site;
-
-    private static Dictionary<string, string> F(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
 
     // The DataList1 row (ctlNN) whose text starts with the given name.
     private static string Row(Page page, string name) =>

@@ -1,3 +1,4 @@
+using static Browser;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -14,9 +15,6 @@ public class AdminPeopleTests
     // The name prefix (DataList1$ctlNN$) of the list row that shows the text.
     private static string Row(Page page, string text) =>
         Regex.Match(page.Html, Regex.Escape(text) + @".*?(DataList1\$ctl\d+\$)LinkButton", RegexOptions.Singleline).Groups[1].Value;
-
-    private static Dictionary<string, string> F(params string[] kv) =>
-        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
     [Fact]
     public void InquiriesAreFilteredMarkedHandledShownAndDeleted()

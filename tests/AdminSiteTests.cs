@@ -1,3 +1,4 @@
+using static Browser;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -20,9 +21,6 @@ public class AdminSiteTests
     private static string Row(Page page, string text, bool after = false) => after
         ? new Regex(@"DataList1\$ctl\d+\$").Match(page.Html, page.Html.IndexOf(text)).Value
         : Regex.Matches(page.Html.Substring(0, page.Html.IndexOf(text)), @"DataList1\$ctl\d+\$").Last().Value;
-
-    private static Dictionary<string, string> F(params string[] kv) =>
-        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
     private static string Gb2312(string path)
     {

@@ -33,6 +33,14 @@ public class Browser
         client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true });
     }
 
+    // Form fields from name, value pairs.
+    public static Dictionary<string, string> F(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
     public string Cookie(string name) => Cookies.GetCookies(root)[name]?.Value;
 
     public Page Get(string url) => Send(new HttpRequestMessage(HttpMethod.Get, new Uri(root, url)));

@@ -1,3 +1,4 @@
+using static Browser;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -13,13 +14,6 @@ public class FrontTests
     public FrontTests(Site site) => this.site = site;
 
     private static string T(Page page, string id) => page.Text("ctl00_ContentPlaceHolder1_" + id);
-
-    private static Dictionary<string, string> F(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
 
     private string Id(string insert) => site.Sql(insert + "; select last_insert_rowid();");
 

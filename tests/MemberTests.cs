@@ -1,3 +1,4 @@
+using static Browser;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -24,13 +25,6 @@ public class MemberTests
         var browser = new Browser(site);
         SignIn(browser, user, "pw");
         return browser;
-    }
-
-    private static Dictionary<string, string> F(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
     }
 
     // A validator's text as the server rendered it (shown only when it failed).
