@@ -23,7 +23,8 @@ public static class DB
         return ds;
     }
 
-    private static int Execute(string sql, params object[] values)
+    //执行带 ? 参数的语句，返回影响的行数
+    internal static int Execute(string sql, params object[] values)
     {
         OleDbConnection con = CreatCon();
         con.Open();

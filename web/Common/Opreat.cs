@@ -32,21 +32,13 @@ public static class Opreat
 
     public static bool addvote(string optionId)
     {
-        OleDbConnection con = DB.CreatCon();
-        con.Open();
         try
         {
-            OleDbCommand cmd = new OleDbCommand("update vote2 set [sum]=[sum]+1 where id=?", con);
-            cmd.Parameters.AddWithValue("@id", Convert.ToInt32(optionId));
-            return cmd.ExecuteNonQuery() > 0;
+            return DB.Execute("update vote2 set [sum]=[sum]+1 where id=?", Convert.ToInt32(optionId)) > 0;
         }
         catch
         {
             return false;
-        }
-        finally
-        {
-            con.Close();
         }
     }
 
