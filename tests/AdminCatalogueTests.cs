@@ -121,11 +121,13 @@ public class AdminCatalogueTests
     [Fact]
     public void ProductIsAddedWithItsImageListedEditedAndDeleted()
     {
+        site.Sql("insert into p_class(className_c,parentID) values('产品子类',1)");
+        string sub = site.Sql("select id from p_class where className_c='产品子类'");
         var b = LoginTests.Admin(site);
         var page = b.Get("Admin/Add_Product.aspx");
         Assert.Equal("program.aspx", page.Location);
         Assert.Equal("等待上传", page.Text("Label1"));
-        var fields = F("t_bh", "CP-1", "t_mc_c", "产品甲", "t_gg_c", "大号", "t_dw_c", "台", "t_bz_c", "备注", "FCK1", "<b>介绍</b>", "CheckBox1", "on", "CheckBox3", "on");
+        var fields = F("t_bh", "CP-1", "t_mc_c", "产品甲", "t_gg_c", "大号", "t_dw_c", "台", "t_bz_c", "备注", "FCK1", "<b>介绍</b>", "CheckBox1", "on", "CheckBox3", "on", "dr2", sub);
         Assert.Contains("请先上传图片!", b.Submit(page, "Button1", fields).Alerts);
 
         page = b.Submit(page, "Button2", null, ("File1", "cp1.gif", Gif));
@@ -134,6 +136,7 @@ public class AdminCatalogueTests
         page = b.Submit(page, "Button1", fields);
         Assert.Contains("添加新产品成功!", page.Alerts);
 
+        // A search of the top category with 不指定2级分类 lists the product filed under its sub category.
         // Nothing ticked, then the product ticked for editing.
         page = b.Submit(b.Get("Admin/Admin_Product.aspx"), "Button1", F("TextBox1", "产品甲", "dr1", "1"));
         Assert.Contains("CP-1", page.Html);

@@ -148,7 +148,7 @@ public partial class Admin_Product : System.Web.UI.Page
             where_sql = where_sql + " and mc_c like '%" + title.Replace("'", "''") + "%'";
         }
 
-        if (class2 != "")
+        if (class2 != "0")
         {
             where_sql = where_sql + " and class2=" + Convert.ToInt32(class2) + "";
         }
