@@ -1,4 +1,5 @@
 using static Browser;
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -53,6 +54,8 @@ public class AdminSiteTests
         page = browser.Submit(page, "Button2", F("DropDownList1", "2"), ("File1", "spring.jpg", jpg));
         Assert.Equal("flash/spring.jpg", Value(page, "t_image2"));
         Assert.True(File.Exists(Path.Combine(site.Dir, "flash", "spring.jpg")));
+        string preview = Regex.Match(page.Html, "<img(?=[^>]*id=\"Image1\")[^>]*src=\"([^\"]*)\"").Groups[1].Value;
+        Assert.Equal(jpg, browser.GetBytes(new Uri(page.Url, WebUtility.HtmlDecode(preview)).ToString()));
         page = browser.Submit(page, "Button1", F("t_title2", "春季新品", "t_link2", "show_Proc.aspx"));
         Assert.Contains("修改成功", page.Alerts);
         Assert.Equal("|春季新品|||", site.Sql("select title from flash where id=1"));

@@ -199,7 +199,7 @@ public partial class Admin_Flash : System.Web.UI.Page
         {
             string indexNamejpg = Server.MapPath("~/flash") + "\\" + IndexJpg;
             this.File1.PostedFile.SaveAs(indexNamejpg);//把图片存处一个文件夹
-            this.Image1.ImageUrl = indexNamejpg;
+            this.Image1.ImageUrl = "~/flash/" + IndexJpg;
             this.Label1.Text = "上传成功,请点击【修改FLASH按钮】，保存这次修改";
      
             String TextboxImage;
