@@ -45,10 +45,12 @@ public class AdminPeopleTests
     [Fact]
     public void GuestBookPagesByTenIsRepliedAndDeleted()
     {
-        site.Sql("insert into liuyan(name,sex,liuyan) select '访客','男','留言GB'||value from generate_series(1,11)");
+        site.Sql("insert into liuyan(name,sex,liuyan) select '访客',value%2,'留言GB'||value from generate_series(1,11)");
         var b = LoginTests.Admin(site);
         var page = b.Get("Admin/Admin_LiuYan.aspx");
         Assert.Contains("留言GB11<", page.Html);
+        Assert.Contains("访客 (男)", page.Html);
+        Assert.Contains("访客 (女)", page.Html);
         Assert.DoesNotContain("留言GB1<", page.Html);
         Assert.Contains("留言GB1<", b.Submit(page, "ImageButton2").Html);
 
@@ -116,7 +118,9 @@ public class AdminPeopleTests
         Assert.Equal("广东深圳南山|2|全职|20岁到35之间|本科或以上|机械|2030-06-30|能出差",
             site.Sql("select address,renshu,jobType,nlyq,xl,zy,end_time,qita from job_c where jobname='焊工J7'"));
         string id = site.Sql("select id from job_c where jobname='焊工J7'");
-        Assert.Contains("焊工J7", b.Get("talent.aspx").Html);
+        string talent = b.Get("talent.aspx").Html;
+        Assert.Contains("焊工J7", talent);
+        Assert.Contains("<td>婚姻</td><td>不限</td>", talent);
 
         var list = b.Get("Admin/Admin_job.aspx");
         var found = b.Submit(list, "Button1", F("t_title", "J7"));

@@ -7,7 +7,7 @@
 <asp:DataList ID="DataList1" runat="server">
 <ItemTemplate><table>
 <tr><td>职位</td><td><%# Eval("jobname") %></td><td>地点</td><td><%# Eval("address") %></td><td>人数</td><td><%# Eval("renshu") %></td></tr>
-<tr><td>类型</td><td><%# Eval("jobType") %></td><td>行业</td><td><%# Eval("hy") %></td><td>薪水</td><td><%# Eval("money") %></td></tr>
+<tr><td>类型</td><td><%# Eval("jobType") %></td><td>婚姻</td><td><%# Eval("hy") %></td><td>薪水</td><td><%# Eval("money") %></td></tr>
 <tr><td>经验</td><td><%# Eval("gzjy") %></td><td>年龄</td><td><%# Eval("nlyq") %></td><td>学历</td><td><%# Eval("xl") %></td></tr>
 <tr><td>专业</td><td><%# Eval("zy") %></td><td>性别</td><td><%# Eval("sex") %></td><td>截止</td><td><%# Eval("end_time") %></td></tr>
 <tr><td>其他</td><td colspan="5"><%# formatString(Eval("qita").ToString()) %></td></tr>

@@ -9,7 +9,7 @@
 <asp:DataList ID="DataList1" runat="server" DataKeyField="id" OnItemCommand="DataList1_ItemCommand" OnItemCreated="DataList1_ItemCreated"
  OnEditCommand="DataList1_EditCommand" OnUpdateCommand="DataList1_UpdateCommand" OnCancelCommand="DataList1_CancelCommand">
 <ItemTemplate>
-<p><%# Eval("name") %> (<%# Eval("sex") %>) 电话 <%# Eval("tel") %> QQ <%# Eval("qq") %> <%# Eval("addtime") %><br />
+<p><%# Eval("name") %> (<%# Eval("sex").ToString() == "1" ? "男" : "女" %>) 电话 <%# Eval("tel") %> QQ <%# Eval("qq") %> <%# Eval("addtime") %><br />
 留言：<%# Eval("liuyan") %><br />
 回复：<%# Eval("huifu") %><br />
 <asp:LinkButton ID="LinkButton2" runat="server" CommandName="Edit" Text="回复" />
