@@ -40,10 +40,12 @@ public class AdminCatalogueTests
 
         // Inline rename: edit, cancel, edit again, update.
         string row = "DataList1$" + Row(page, "大类" + table) + "$";
+        b.Get("Admin/" + (list == "News_Type.aspx" ? "P_Type.aspx" : "News_Type.aspx"));
         page = b.PostBack(page, row + "LinkButton2");
         Assert.Contains("value=\"大类" + table + "\"", page.Html);
         page = b.PostBack(page, row + "LinkButton4");
         Assert.DoesNotContain("TextBox1", page.Html);
+        Assert.Contains(">小类" + table + "<", page.Html);
         page = b.PostBack(b.PostBack(page, row + "LinkButton2"), row + "LinkButton3", "", F(row + "TextBox1", "新大类" + table));
         Assert.Contains("更新成功", page.Alerts);
         Assert.Contains("新大类" + table, b.Get("Admin/" + list).Html);
@@ -112,6 +114,7 @@ public class AdminCatalogueTests
         page = b.Submit(page, "ImageButton2");
         Assert.Equal("2", page.Text("lb_page"));
         Assert.Single(Regex.Matches(page.Html, "'>分页"));
+        Assert.Contains("'>分页21<", b.Submit(page, "Button1", F("t_title", "分页21")).Html);
         page = b.Submit(b.Get("Admin/Admin_News.aspx"), "Button1", F("t_title", "新闻乙", "dr1", "58"));
         page = b.PostBack(page, "DataList1$ctl00$LinkButton1");
         Assert.Equal("admin_news.aspx", page.Location.ToLower());
@@ -138,7 +141,8 @@ public class AdminCatalogueTests
 
         // A search of the top category with 不指定2级分类 lists the product filed under its sub category.
         // Nothing ticked, then the product ticked for editing.
-        page = b.Submit(b.Get("Admin/Admin_Product.aspx"), "Button1", F("TextBox1", "产品甲", "dr1", "1"));
+        site.Sql("insert into procduct(mc_c,class1) select '翻页产品',1 from generate_series(1,11)");
+        page = b.Submit(b.Submit(b.Get("Admin/Admin_Product.aspx"), "ImageButton2"), "Button1", F("TextBox1", "产品甲", "dr1", "1"));
         Assert.Contains("CP-1", page.Html);
         Assert.Contains("请至少选择一项", b.Submit(page, "Button3").Alerts);
         Assert.Contains("请至少选择一项", b.Submit(page, "Button2").Alerts);
@@ -150,6 +154,8 @@ public class AdminCatalogueTests
         Assert.Contains("src=\"../upload/Procduct/cp1.gif\"", page.Html);
         Assert.Contains("id=\"CheckBox1\" type=\"checkbox\" name=\"CheckBox1\" checked", page.Html);
         Assert.DoesNotContain("name=\"CheckBox2\" checked", page.Html);
+        Assert.Contains("图片格式不正确！", b.Submit(page, "Button2", null, ("File1", "main.c", Gif)).Alerts);
+        Assert.Matches(@"src=""\.\./upload/Procduct/\d+cp1\.gif""", b.Submit(page, "Button2", null, ("File1", "new/cp1.gif", Gif)).Html);
         page = b.Submit(page, "Button2", null, ("File1", "cp2.gif", Gif));
         Assert.Contains("src=\"../upload/Procduct/cp2.gif\"", page.Html);
         page = b.Submit(page, "Button1", F("t_mc_c", "产品乙", "CheckBox2", "on", "CheckBox3", null));
@@ -196,7 +202,8 @@ public class AdminCatalogueTests
         page = b.Submit(page, "Button2", F("Tnamec", "软件甲", "TextBox2", "8B", "t_pt", "Windows", "FCK1", "说明"));
         Assert.Contains("新下载添加成功!", page.Alerts);
 
-        page = b.Submit(b.Get("Admin/Admin_Download.aspx"), "Button1", F("t_title", "软件甲", "dr1", "1"));
+        site.Sql("insert into Download(name_c,class1) select '翻页下载',1 from generate_series(1,11)");
+        page = b.Submit(b.Submit(b.Get("Admin/Admin_Download.aspx"), "ImageButton2"), "Button1", F("t_title", "软件甲", "dr1", "1"));
         var row = Regex.Match(page.Html, @"href='([^']*)'>软件甲</a>.*?Admin_edit\.aspx\?id=(\d+)", RegexOptions.Singleline);
         Assert.Equal("../upload\\Download\\soft1.zip", row.Groups[1].Value);
         Assert.Equal(zip, b.GetBytes("Admin/" + row.Groups[1].Value));
@@ -204,6 +211,9 @@ public class AdminCatalogueTests
         page = b.Get("Admin/Admin_edit.aspx?id=" + row.Groups[2].Value);
         Assert.Contains("value=\"软件甲\"", page.Html);
         Assert.Contains("value=\"upload\\Download\\soft1.zip\"", page.Html);
+        var again = b.Submit(page, "Button1", null, ("File1", "old/soft1.zip", txt));
+        Assert.Matches(@"value=""upload\\Download\\\d+soft1\.zip""", again.Html);
+        Assert.Equal(zip, b.GetBytes("upload/Download/soft1.zip"));
         page = b.Submit(page, "Button1", null, ("File1", "readme1.txt", txt));
         page = b.Submit(page, "Button2", F("Tnamec", "软件乙"));
         Assert.Equal("admin_DownLoad.aspx", page.Location);

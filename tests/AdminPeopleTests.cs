@@ -19,13 +19,14 @@ public class AdminPeopleTests
     [Fact]
     public void InquiriesAreFilteredMarkedHandledShownAndDeleted()
     {
+        site.Sql("insert into AskBuy(p_name,p_bh) select '翻页询价',value from generate_series(1,10)");
         site.Sql("insert into AskBuy(p_name,p_bh,type,liuyan,email,company_Name,address,Com_con,tel,shouji,fax,username) values"
             + "('询价泵','AQ1',0,'请报价','q@x.com','甲公司','东路1号','张三','010-1','139','010-2','m1'),('订购泵','AQ2',1,'','','','','','','','','')");
         string id1 = site.Sql("select id from AskBuy where p_bh='AQ1'"), id2 = site.Sql("select id from AskBuy where p_bh='AQ2'");
         var b = LoginTests.Admin(site);
         var page = b.Get("Admin/Admin_Ask.aspx");
 
-        var found = b.Submit(page, "Button1", F("TextBox1", "泵", "DropDownList1", "1"));
+        var found = b.Submit(b.Submit(page, "ImageButton2"), "Button1", F("TextBox1", "泵", "DropDownList1", "1"));
         Assert.Contains("Show_Ask.aspx?id=" + id2 + "'>订购泵</a> | 订购", found.Html);
         Assert.DoesNotContain("询价泵", found.Html);
 
@@ -150,16 +151,17 @@ public class AdminPeopleTests
         string row = Row(page, ">投票P7</a>");
         var edit = b.PostBack(page, row + "LinkButton2");
         Assert.Equal("中文标题不能为空!", b.PostBack(edit, row + "LinkButton3", fields: F(row + "tvotec", "")).Alerts.Single());
-        var saved = b.PostBack(edit, row + "LinkButton3", fields: F(row + "tvotec", "投票P7b", row + "CheckBox1", null, row + "CheckBox2", "on"));
+        var saved = b.PostBack(edit, row + "LinkButton3", fields: F(row + "tvotec", "投票P7&b", row + "CheckBox1", null, row + "CheckBox2", "on"));
         Assert.Equal("修改成功!", saved.Alerts.Single());
-        Assert.Equal(id + "|0", site.Sql("select id,voteType from vote where [select]=1 and vote_c='投票P7b' order by id desc limit 1"));
+        Assert.Equal(id + "|0", site.Sql("select id,voteType from vote where [select]=1 and vote_c='投票P7&b' order by id desc limit 1"));
 
         string link = Regex.Match(b.Follow(saved).Html, "vote2.aspx\\?id=" + id + "&amp;name=[^']*").Value.Replace("&amp;", "&");
         var options = b.Get("Admin/" + link);
-        Assert.Equal("投票P7b", options.Text("lb_name"));
+        Assert.Equal("投票P7&b", options.Text("lb_name"));
         var opt = b.Submit(options, "Button1", F("t_votename_c", "选项甲", "t_sum", "2"));
         Assert.Equal("添加成功", opt.Alerts.Single());
         options = b.Follow(opt);
+        Assert.Equal("投票P7&b", options.Text("lb_name"));
         string orow = Row(options, "选项甲 | 2");
         var oedit = b.PostBack(options, orow + "LinkButton2");
         Assert.Equal("修改成功", b.PostBack(oedit, orow + "LinkButton3", fields: F(orow + "TextBox1", "选项乙", orow + "TextBox3", "5")).Alerts.Single());
@@ -170,7 +172,9 @@ public class AdminPeopleTests
         Assert.Equal("0", site.Sql("select count(*) from vote2 where voteid=" + id));
 
         page = b.Get("Admin/vote.aspx");
-        Assert.Contains("删除成功!", b.PostBack(page, Row(page, ">投票P7b</a>") + "LinkButton1").Alerts);
+        var deleted = b.PostBack(page, Row(page, ">投票P7&b</a>") + "LinkButton1");
+        Assert.Equal("删除成功!", deleted.Alerts.Single());
+        Assert.Single(Regex.Matches(deleted.Html, "location.href"));
         Assert.Equal("0", site.Sql("select count(*) from vote where id=" + id));
     }
 }

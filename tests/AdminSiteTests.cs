@@ -56,6 +56,10 @@ public class AdminSiteTests
         Assert.True(File.Exists(Path.Combine(site.Dir, "flash", "spring.jpg")));
         string preview = Regex.Match(page.Html, "<img(?=[^>]*id=\"Image1\")[^>]*src=\"([^\"]*)\"").Groups[1].Value;
         Assert.Equal(jpg, browser.GetBytes(new Uri(page.Url, WebUtility.HtmlDecode(preview)).ToString()));
+        // A name sent with its folder is saved under its own name in flash/; a taken name gets a new one.
+        var again = browser.Submit(page, "Button2", F("DropDownList1", "3"), ("File1", "photos/spring.jpg", new byte[100]));
+        Assert.Matches(@"^flash/\d+spring\.jpg$", Value(again, "t_image3"));
+        Assert.Equal(jpg, File.ReadAllBytes(Path.Combine(site.Dir, "flash", "spring.jpg")));
         page = browser.Submit(page, "Button1", F("t_title2", "春季新品", "t_link2", "show_Proc.aspx"));
         Assert.Contains("修改成功", page.Alerts);
         Assert.Equal("|春季新品|||", site.Sql("select title from flash where id=1"));
@@ -81,6 +85,9 @@ public class AdminSiteTests
         page = browser.Submit(page, "btn", F("t_c", "质量金奖"), ("File1", "gold.jpg", new byte[300]));
         Assert.Contains("企业荣誉添加成功", page.Alerts);
         Assert.True(File.Exists(Path.Combine(site.Dir, "upload", "gold.jpg")));
+        Assert.Contains("企业荣誉添加成功", browser.Submit(page, "btn", F("t_c", "荣誉二"), ("File1", "photos/gold.jpg", new byte[200])).Alerts);
+        Assert.Equal(300, new FileInfo(Path.Combine(site.Dir, "upload", "gold.jpg")).Length);
+        Assert.Equal(200, new FileInfo(Path.Combine(site.Dir, site.Sql("select image from success where success_c='荣誉二'"))).Length);
         for (int i = 0; i < 8; i++) site.Sql("insert into success(success_c,image) values('荣誉" + i + "','upload/x.jpg')");
         int count = int.Parse(site.Sql("select count(*) from success"));
 

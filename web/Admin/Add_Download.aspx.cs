@@ -143,6 +143,7 @@ public partial class Add_Download : System.Web.UI.Page
             {
                 System.IO.Directory.CreateDirectory(file2);
             }
+            if (System.IO.File.Exists(file2 + path)) path = DateTime.Now.ToString("yyyyMMddHHmmssfff") + path;//同名不覆盖
             File1.PostedFile.SaveAs(file2 + "\\" + path);
             // This is the site-relative path that Button2 saves as the entry's url.
             TextBox4.Text = urlpath + "\\Download\\" + path;

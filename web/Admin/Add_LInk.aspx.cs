@@ -40,6 +40,7 @@ public partial class Add_LInk : System.Web.UI.Page
             cmd.Parameters.AddWithValue("@webName", t_webname.Text);
             cmd.Parameters.AddWithValue("@ImageUrl", t_image.Text);
             cmd.ExecuteNonQuery();
+            conn.Close();
             Jscript.Alert("友情链接添加成功!");
         }
     }

@@ -69,9 +69,9 @@ protected void dr1_SelectedIndexChanged(object sender, EventArgs e)
 }
 protected void Button1_Click(object sender, EventArgs e)
 {
+  OleDbConnection con = DB.CreatCon();
   try
   {
-   OleDbConnection con = DB.CreatCon();
   con.Open();
      string str_fck = FCK1.Value;
   
@@ -89,5 +89,6 @@ protected void Button1_Click(object sender, EventArgs e)
   {
    Jscript.Alert("发布失败" + ex.Message);
   }
+  finally { con.Close(); }
 }
 }

@@ -128,6 +128,7 @@ public partial class Add_Product : System.Web.UI.Page
             {
                 System.IO.Directory.CreateDirectory(FilePath);
             }
+            if (System.IO.File.Exists(FilePath + f_name)) f_name = DateTime.Now.ToString("yyyyMMddHHmmssfff") + f_name;//同名不覆盖
             File1.PostedFile.SaveAs(FilePath + "\\" + f_name); //保存图片的物理路径
             lb_url.Text = upload_url+ "\\Procduct\\" + f_name;
             Label1.Text = "图片上传成功!" + lb_url.Text;//-----设置标签的文本为上传图片的路径

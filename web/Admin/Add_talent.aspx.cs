@@ -55,9 +55,9 @@ protected void Button1_Click(object sender, EventArgs e)
      //方法二普通的表单元素
      String endtime = starttime2.Value;
      String qita = t_qita.Text;
+     OleDbConnection con = DB.CreatCon();
      try
      {
-       OleDbConnection con = DB.CreatCon();
        con.Open();
        
        String str = "insert into [job_c]([jobname],[address],[renshu],[jobType],[hy],[money],[gzjy],[nlyq],[xl],[zy],[sex],[end_time],[qita])";
@@ -83,6 +83,7 @@ protected void Button1_Click(object sender, EventArgs e)
      {
      Jscript.Alert("发布招聘信息失败"+ex.Message);
      }
+     finally { con.Close(); }
      
     }
 }

@@ -151,6 +151,7 @@ public partial class Admin_Ask : System.Web.UI.Page
             where_sql = where_sql + " and [type]=" + Convert.ToInt32(DropDownList1.SelectedValue) + "";
         }
         lb_sql.Text = "select id,[p_bh],[type],p_name,addtime,[check] from askbuy where " + where_sql + " order by id desc";
+        lb_page.Text = "1";
         getdata();
     }
 }

@@ -140,6 +140,7 @@ public partial class Admin_Download : System.Web.UI.Page
 
 
         lb_sql.Text = "select id,name_c,url,addtime from Download "+strWhere+" order by id desc";
+        lb_page.Text = "1";
         getdata();
     }
     protected void DataList1_ItemCreated(object sender, DataListItemEventArgs e)

@@ -188,7 +188,7 @@ public partial class Admin_Flash : System.Web.UI.Page
     {
         //图片上传文件处理
         string IndexJpg = this.File1.PostedFile.FileName;
-        IndexJpg = IndexJpg.Substring(IndexJpg.LastIndexOf("\\") + 1);
+        IndexJpg = System.IO.Path.GetFileName(IndexJpg.Substring(IndexJpg.LastIndexOf("\\") + 1));
         string JpgType = IndexJpg.Substring(IndexJpg.LastIndexOf(".") + 1);
         if (this.File1.PostedFile.ContentLength > 1024 * 50)//控制上传文件大小不大于50k,小于图片读取时间
         {
@@ -197,6 +197,7 @@ public partial class Admin_Flash : System.Web.UI.Page
         }
         else if (JpgType == "jpg")
         {
+            if (System.IO.File.Exists(Server.MapPath("~/flash") + "\\" + IndexJpg)) IndexJpg = DateTime.Now.ToString("yyyyMMddHHmmssfff") + IndexJpg;//同名不覆盖
             string indexNamejpg = Server.MapPath("~/flash") + "\\" + IndexJpg;
             this.File1.PostedFile.SaveAs(indexNamejpg);//把图片存处一个文件夹
             this.Image1.ImageUrl = "~/flash/" + IndexJpg;

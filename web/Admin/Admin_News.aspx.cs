@@ -139,6 +139,7 @@ public partial class Admin_News : System.Web.UI.Page
         }
             where_sql = where_sql + " and class1=" + Convert.ToInt32(dr1.SelectedValue) + "";
         lb_sql.Text = "select id,title_c,addtime from news " + where_sql + " order by id desc";
+        lb_page.Text = "1";
         getdata();
     }
 }

@@ -155,7 +155,7 @@ public partial class Admin_Product : System.Web.UI.Page
         where_sql = where_sql + " and class1=" + Convert.ToInt32(class1) + "";
 
         lb_sql.Text = @"select id,bh,mc_c,gg_c,bz_c,image,p_index,p_check,p_new from Procduct " + where_sql + " Order by id desc";
-
+        lb_page.Text = "1";
         getdata();
     }
     protected void a_CheckedChanged(object sender, EventArgs e)

@@ -172,7 +172,7 @@ public partial class Admin_edit : System.Web.UI.Page
         //获取文件名
         string stringname = File1.PostedFile.FileName;
         //从文件名中分离出文件名，取得最后一个“\”出现的位置后一位到结束
-        stringname = stringname.Substring(stringname.LastIndexOf("\\") + 1);
+        stringname = System.IO.Path.GetFileName(stringname.Substring(stringname.LastIndexOf("\\") + 1));
 
         //获取文件扩展名，取得最后一个“.”出现的位置后一位到结束
         string kzm = stringname.Substring(stringname.LastIndexOf(".") + 1);
@@ -195,6 +195,7 @@ public partial class Admin_edit : System.Web.UI.Page
             //----完成构建
             //判定文件夹是否存在
             if (!System.IO.Directory.Exists(savePath)) System.IO.Directory.CreateDirectory(savePath);//创建文件夹
+            if (System.IO.File.Exists(savePath + stringname)) stringname = DateTime.Now.ToString("yyyyMMddHHmmssfff") + stringname;//同名不覆盖
             File1.PostedFile.SaveAs(savePath + "\\" + stringname);//保存文件
 
             // This path is stored with backslashes, e.g. "upload\Download\a.zip", unlike the

@@ -58,12 +58,12 @@ public partial class DownLoad_Type : System.Web.UI.Page
             // One cached DataSet serves every row and every request. The first row to find it
             // missing reads the database. It expires 5 minutes after insertion, and reads do not
             // extend it. Label4 shows which source the last row used.
-            object obj = Cache["mychche"];
+            object obj = Cache["d_class"];
             DataSet ds = new DataSet();
             if (obj == null)
             {
                 ds = DB.Return_ds("select id,ClassName_c,parentID from d_class");
-                Cache.Insert("mychche", ds, null, DateTime.Now.AddMinutes(5), System.TimeSpan.Zero);
+                Cache.Insert("d_class", ds, null, DateTime.Now.AddMinutes(5), System.TimeSpan.Zero);
                 Label4.Text = "数据库";
             }
             else
@@ -197,10 +197,10 @@ public partial class DownLoad_Type : System.Web.UI.Page
     /// </summary>
     public void Delete_Cache()
     {
-        object obj = Cache["mychche"];
+        object obj = Cache["d_class"];
         if (obj != null)
         {
-            Cache.Remove("mychche");
+            Cache.Remove("d_class");
         }
     }
 }

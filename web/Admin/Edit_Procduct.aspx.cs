@@ -128,7 +128,7 @@ protected void Button2_Click(object sender, EventArgs e)
 {
   string url;
   string Source=File1.PostedFile.FileName;
-  Source=Source.Substring(Source.LastIndexOf("\\")+1);
+  Source=System.IO.Path.GetFileName(Source.Substring(Source.LastIndexOf("\\")+1));
   string Source_name=Source.Substring(Source.LastIndexOf(".")+1);
   string k=DB.App_Value("file_k");
   if(File1.PostedFile.ContentLength>Convert.ToInt32(k))
@@ -136,11 +136,12 @@ protected void Button2_Click(object sender, EventArgs e)
   return ;}
   string type=DB.App_Value("file_type");
   string app=DB.App_Value("update_url");
-    if(type.Contains(Source_name) )
+    if(Source.Contains(".") && Array.IndexOf(System.Text.RegularExpressions.Regex.Split(type,"[^0-9A-Za-z]+"),Source_name)>=0 && Source_name!="")
     {
      string path=Server.MapPath("~")+"\\"+app+"\\Procduct\\";
 	 if(!System.IO.Directory.Exists(path))
 	 {System.IO.Directory.CreateDirectory(path);}	
+	 if(System.IO.File.Exists(path+Source)) {Source=DateTime.Now.ToString("yyyyMMddHHmmssfff")+Source;}//同名不覆盖
      File1.PostedFile.SaveAs(path+"\\"+Source);
 	 url=app+"\\Procduct\\"+Source;
 	 this.lb_url.Text=url;

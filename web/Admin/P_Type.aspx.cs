@@ -42,12 +42,12 @@ protected void DataList1_ItemDataBound(object sender, DataListItemEventArgs e)
   {
      string id=DataList1.DataKeys[e.Item.ItemIndex].ToString();
      DataList d=(DataList)e.Item.FindControl("DataList2");
-	 object o=Cache["mychche"];
+	 object o=Cache["p_class"];
 	 DataSet ds1=new DataSet();
 	 if(o==null)
 	{
 	 ds1=DB.Return_ds("select id,ClassName_c,parentID from p_class");
-	 Cache.Insert("mychche",ds1,null,DateTime.Now.AddMinutes(5),TimeSpan.Zero);
+	 Cache.Insert("p_class",ds1,null,DateTime.Now.AddMinutes(5),TimeSpan.Zero);
 	Label4.Text="数据库";
 	}
 	else
@@ -138,11 +138,11 @@ protected void DataList1_ItemCreated(object sender, DataListItemEventArgs e)
 
 public void Delete_Cache()
 {
-object o=Cache["mychche"];
+object o=Cache["p_class"];
 
 if(o!=null)
 {
-Cache.Remove("mychche");
+Cache.Remove("p_class");
 }
 }
 }

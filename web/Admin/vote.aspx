@@ -9,7 +9,7 @@
 <asp:RadioButton ID="RadioButton2" runat="server" GroupName="voteType" Text="单选" Checked="true" />
 <asp:RadioButton ID="RadioButton1" runat="server" GroupName="voteType" Text="多选" />
 <asp:Button ID="Button1" runat="server" Text="添加投票" OnClick="Button1_Click1" /></p>
-<asp:DataList ID="DataList1" runat="server" DataKeyField="id" OnItemCommand="DataList1_ItemCommand" OnItemCreated="DataList1_ItemCreated"
+<asp:DataList ID="DataList1" runat="server" DataKeyField="id" OnItemCreated="DataList1_ItemCreated"
  OnEditCommand="DataList1_EditCommand" OnUpdateCommand="DataList1_UpdateCommand" OnCancelCommand="DataList1_CancelCommand" OnDeleteCommand="DataList1_DeleteCommand">
 <HeaderTemplate>标题 | 多选 | 当前投票 | 操作</HeaderTemplate>
 <ItemTemplate>

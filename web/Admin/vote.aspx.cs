@@ -101,6 +101,7 @@ public partial class Admin_vote : System.Web.UI.Page
             con.Open();
             OleDbCommand cmd = new OleDbCommand(sql, con);
             cmd.ExecuteNonQuery();
+            con.Close();
             Jscript.JavaScriptLocationHref("vote.aspx");
         }
     }

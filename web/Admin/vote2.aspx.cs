@@ -16,7 +16,7 @@ protected void Page_Load(object sender, EventArgs e)
 {
 if(!Page.IsPostBack)
    {
-     lb_name.Text=Request.QueryString["name"];
+     lb_name.Text=Server.HtmlEncode(Request.QueryString["name"]);
      lb_id.Text=Request.QueryString["id"];
 	if(lb_id.Text!="")
 	{
@@ -48,7 +48,7 @@ myCom.Parameters.AddWithValue("@voteid",lb_id.Text);
 myCom.Parameters.AddWithValue("@voteName_c",t_votename_c.Text);
 myCom.Parameters.AddWithValue("@sum",t_sum.Text);
 myCom.ExecuteNonQuery();
-Jscript.AlertAndRedirect("添加成功","vote2.aspx?&name="+lb_name.Text+"&id="+lb_id.Text);
+Jscript.AlertAndRedirect("添加成功","vote2.aspx?&name="+Server.UrlEncode(Server.HtmlDecode(lb_name.Text))+"&id="+lb_id.Text);
 }
 else
 {
@@ -63,7 +63,7 @@ Jscript.AlertAndRedirect("参数失败","vote.aspx");
 	myConn.Open();
 	OleDbCommand myCom=new OleDbCommand(str, myConn);
 	myCom.ExecuteNonQuery();
-	 Jscript.AlertAndRedirect("删除成功","vote2.aspx?&name="+lb_name.Text+"&id="+lb_id.Text);
+	 Jscript.AlertAndRedirect("删除成功","vote2.aspx?&name="+Server.UrlEncode(Server.HtmlDecode(lb_name.Text))+"&id="+lb_id.Text);
 
    }
     protected void DataList1_UpdateCommand(object source, DataListCommandEventArgs e)
@@ -86,7 +86,7 @@ OleDbCommand myCom=new OleDbCommand(str,myConn);
 myCom.Parameters.AddWithValue("@voteName_c",cname);
 myCom.Parameters.AddWithValue("@sum",cname2);
 myCom.ExecuteNonQuery();
-Jscript.AlertAndRedirect("修改成功","vote2.aspx?&name="+lb_name.Text+"&id="+lb_id.Text);
+Jscript.AlertAndRedirect("修改成功","vote2.aspx?&name="+Server.UrlEncode(Server.HtmlDecode(lb_name.Text))+"&id="+lb_id.Text);
 }
 catch(Exception ex)
 {
