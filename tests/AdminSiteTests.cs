@@ -194,7 +194,10 @@ public class AdminSiteTests
         Assert.Contains(">星辰科技有限公司</a>", text);
         Assert.Contains("星辰版权 管理员:", text);
         Assert.Contains("<uc:Menu", text);
-        Assert.Contains("<title>星辰科技</title>", browser.Get("talent.aspx").Html);
+        // The server sees the rewritten master page within a moment, not at once.
+        string talent = "";
+        for (int i = 0; i < 40 && !talent.Contains("<title>星辰科技</title>"); i++, System.Threading.Thread.Sleep(250)) talent = browser.Get("talent.aspx").Html;
+        Assert.Contains("<title>星辰科技</title>", talent);
         browser.Submit(page, "btn");
         File.WriteAllBytes(master, before);
     }

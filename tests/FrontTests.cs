@@ -61,6 +61,23 @@ public class FrontTests
     }
 
     [Fact]
+    public void HomePageOpensWithNoCurrentPoll()
+    {
+        string current = site.Sql("select group_concat(id) from vote where [select]=1");
+        site.Sql("update vote set [select]=0");
+        try
+        {
+            var page = new Browser(site).Get("default.aspx");
+            Assert.Equal(System.Net.HttpStatusCode.OK, page.Status);
+            Assert.DoesNotContain("ImageButton4", page.Html);
+        }
+        finally
+        {
+            site.Sql("update vote set [select]=1 where id in (" + current + ")");
+        }
+    }
+
+    [Fact]
     public void NewsListsCascadePageSearchAndTheItemCountsHits()
     {
         string top = Id("insert into N_class(className_c,parentID) values('NewsTop',0)");
@@ -70,6 +87,7 @@ public class FrontTests
         var browser = new Browser(site);
         var page = browser.Get("Show_News.aspx?class1=" + top + "&name=NewsTop");
         Assert.Contains("<a href='Show_News.aspx?class1=" + top + "&class2=" + sub + "&name=NewsSub'>", page.Html);
+        Assert.Contains(">>News&lt;Top&gt;</a>", browser.Get("Show_News.aspx?class1=" + top + "&name=News%3CTop%3E").Html);
         Assert.Equal(20, Count(page, "News_list.aspx?id="));
         Assert.Equal("2", T(page, "lb_pagecount"));
         var next = browser.Submit(page, "ImageButton4");
@@ -91,6 +109,7 @@ public class FrontTests
         Assert.Equal("1", T(browser.Get("News_list.aspx?id=" + item), "lbhit"));
         Assert.Equal("2", site.Sql("select hit from News where id=" + item));
         Assert.Contains("href=\"Show_news.aspx?class1=" + top + "&amp;name=NewsTop\">NewsTop<", shown.Html);
+        Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("News_list.aspx?id=999999").Status);
     }
 
     [Fact]
@@ -104,8 +123,9 @@ public class FrontTests
         var page = browser.Get("show_Proc.aspx?class1=" + top + "&name=ProcTop");
         Assert.Contains("Proc_List.aspx?id=" + valve + "'>", page.Html);
         Assert.Contains("Proc_List.aspx?id=" + pump + "'><img src='upload/p.jpg' alt='ProcPump'", page.Html);
+        site.Sql("insert into procduct(mc_c,class1) select 'ProcPaged'," + top + " from generate_series(1,10)");
         page = browser.PostBack(browser.Get("show_Proc.aspx"), "dr1", "", F("dr1", top));
-        var found = browser.Submit(page, "Button1", F("dr2", sub, "TextBox3", "Pump"));
+        var found = browser.Submit(browser.Submit(page, "ImageButton4"), "Button1", F("dr2", sub, "TextBox3", "Pump"));
         Assert.Equal(1, Count(found, "Proc_List.aspx?id="));
         Assert.Contains("Proc_List.aspx?id=" + pump + "'>", found.Html);
         Assert.Contains("href=\"show_Proc.aspx?class1=" + top + "&amp;name=ProcTop\"", found.Html);
@@ -127,6 +147,7 @@ public class FrontTests
         var browser = new Browser(site);
         var page = browser.Get("Show_Download.aspx?class1=" + top + "&name=DownTop");
         Assert.Equal(2, Count(page, "Down_list.aspx?id="));
+        Assert.Contains(">>Down&lt;Top&gt;</a>", browser.Get("Show_Download.aspx?class1=" + top + "&name=Down%3CTop%3E").Html);
         page = browser.PostBack(browser.Get("Show_Download.aspx"), "dr1", "", F("dr1", top));
         var found = browser.Submit(page, "Button1", F("TextBox3", "Manual"));
         Assert.Equal(1, Count(found, "Down_list.aspx?id="));
@@ -137,6 +158,7 @@ public class FrontTests
         Assert.Equal("2MB", T(shown, "lb_lenth"));
         Assert.Contains("<a href=\"upload/m.zip\">", shown.Html);
         Assert.Contains("href=\"Show_Download.aspx?class1=" + top + "&amp;name=DownTop\">DownTop<", shown.Html);
+        Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("Down_list.aspx?id=999999").Status);
     }
 
     [Fact]
@@ -150,6 +172,7 @@ public class FrontTests
         var page = browser.Get("Show_Info.aspx?id=" + id);
         Assert.Equal("InfoTitle", T(page, "Label1"));
         Assert.Equal("InfoContent", T(page, "Label2"));
+        Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("Show_Info.aspx?id=999999").Status);
     }
 
     [Fact]
@@ -167,18 +190,20 @@ public class FrontTests
         var shown = browser.Get(link);
         Assert.Equal("HonourPrize", T(shown, "Label1"));
         Assert.Contains("src=\"upload/h.jpg\"", shown.Html);
+        Assert.Equal("Prize<2020>", T(browser.Get("Show_Access.aspx?name=Prize%3C2020%3E"), "Label1"));
     }
 
     [Fact]
     public void JobsSearchByNameAndAnEmptySearchShowsAllAgain()
     {
+        site.Sql("insert into job_c(jobname) select 'JobPaged' from generate_series(1,10)");
         site.Sql("insert into job_c(jobname,qita) values('JobWelder','line1\nline2'),('JobTurner','')");
         var browser = new Browser(site);
         var page = browser.Get("talent.aspx");
         string email = site.Sql("select value from app where name='info'").Split('|')[2];
         Assert.Contains("发送到" + email, T(page, "Label2"));
         Assert.Contains("line1<br/>line2", page.Html);
-        page = browser.Submit(page, "ImageButton1", F("TextBox1", "Welder"));
+        page = browser.Submit(browser.Submit(page, "ImageButton4"), "ImageButton1", F("TextBox1", "Welder"));
         Assert.Contains("JobWelder", page.Html);
         Assert.DoesNotContain("JobTurner", page.Html);
         page = browser.Submit(page, "ImageButton1", F("TextBox1", ""));

@@ -14,12 +14,13 @@ public class LoginTests
         var browser = new Browser(site);
         var page = browser.Get("login.aspx");
         browser.GetBytes("CheckCode.aspx");
+        string shown = browser.Get("test/code.aspx").Html.Trim();
         page = browser.Submit(page, "Button1", new Dictionary<string, string>
         {
             ["usertype"] = admin ? "RadioButton1" : "RadioButton2",
             ["t_user"] = user,
             ["t_pwd"] = pwd,
-            ["t_code"] = code ?? browser.Cookie("CheckCode").ToLower(),
+            ["t_code"] = code ?? shown.ToLower(),
         });
         return (browser, page);
     }
@@ -54,9 +55,14 @@ public class LoginTests
         var (_, page) = Login(site, "admin", "admin", true, "wrong");
         Assert.Equal("验证码错误，请输入正确的验证码。", page.Text("Label1"));
         Assert.Null(page.Location);
-        (_, page) = Login(site, "admin", "nope", true);
+        (var browser, page) = Login(site, "admin", "nope", true);
         Assert.Equal("用户名或密码错误!", page.Text("Label1"));
         Assert.Null(page.Location);
+        // A code is good for one try; a code that was never shown matches nothing, the empty one included.
+        Assert.Equal("验证码错误，请输入正确的验证码。", browser.Submit(page, "Button1", new() { ["t_pwd"] = "admin" }).Text("Label1"));
+        browser = new Browser(site);
+        page = browser.Submit(browser.Get("login.aspx"), "Button1", new() { ["usertype"] = "RadioButton1", ["t_user"] = "admin", ["t_pwd"] = "admin", ["t_code"] = "" });
+        Assert.Equal("验证码错误，请输入正确的验证码。", page.Text("Label1"));
     }
 
     [Fact]

@@ -21,6 +21,9 @@ public sealed class Site : IDisposable
     {
         Dir = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid().ToString("N"));
         Copy(Path.Combine(Repo, "web"), Dir);
+        // The check code lives in the session; this page of the copy alone tells it, as a reader of the image would.
+        Directory.CreateDirectory(Path.Combine(Dir, "test"));
+        File.WriteAllText(Path.Combine(Dir, "test", "code.aspx"), "<%@ Page Language=\"C#\" %><%= Session[\"CheckCode\"] %>");
         int port = FreePort();
         Url = "http://127.0.0.1:" + port + "/";
         var info = new ProcessStartInfo("bash", Path.Combine(Repo, "start.sh")) { RedirectStandardOutput = true, RedirectStandardError = true };

@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Web;
 
-//登录页的验证码图片，验证码存入 Cookie "CheckCode"
+//登录页的验证码图片，验证码存入 Session "CheckCode"
 public class CheckCode : System.Web.UI.Page
 {
     private static readonly Random random = new Random();
@@ -20,7 +20,7 @@ public class CheckCode : System.Web.UI.Page
                 code += chars[random.Next(chars.Length)];
             }
         }
-        Response.Cookies.Add(new HttpCookie("CheckCode", code));
+        Session["CheckCode"] = code;
         using (Bitmap image = new Bitmap(60, 22))
         using (Graphics g = Graphics.FromImage(image))
         using (Font font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold))

@@ -44,11 +44,13 @@ public class Down_list : System.Web.UI.Page
                     lb_pt.Text = dr.GetValue(5).ToString();
                     lb_url.Text = dr.GetValue(6).ToString();
                 }
+                dr.Close();
 
                 string str2 = "select className_" + language + " from d_class where id=?";
                 OleDbCommand cmd2 = new OleDbCommand(str2, conn);
                 cmd2.Parameters.AddWithValue("@id", lb_class1.Text);
-                String strHit = cmd2.ExecuteScalar().ToString();
+                String strHit = Convert.ToString(cmd2.ExecuteScalar());
+                conn.Close();
                 HyperLink1.Text = strHit;
                 HyperLink1.NavigateUrl = "Show_Download.aspx?class1=" + lb_class1.Text + "&name=" + strHit;
             }

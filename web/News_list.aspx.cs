@@ -44,6 +44,7 @@ public class News_list : System.Web.UI.Page
                     lb_class2.Text = dr.GetValue(5).ToString();
                     lbhit.Text = dr.GetValue(6).ToString();
                 }
+                dr.Close();
                 string str1 = "update news set hit=hit+1 where id=?";
                 OleDbCommand cmd1 = new OleDbCommand(str1, conn);
                 cmd1.Parameters.AddWithValue("@id", lb_id.Text);
@@ -51,7 +52,7 @@ public class News_list : System.Web.UI.Page
                 string str2 = "select className_" + language + " from N_class where id=?";
                 OleDbCommand cmd2 = new OleDbCommand(str2, conn);
                 cmd2.Parameters.AddWithValue("@id", lb_class1.Text);
-                String strHit = cmd2.ExecuteScalar().ToString();
+                String strHit = Convert.ToString(cmd2.ExecuteScalar());
                 HyperLink1.Text = strHit;
                 HyperLink1.NavigateUrl = "Show_news.aspx?class1=" + lb_class1.Text + "&name=" + strHit;                
             }

@@ -14,7 +14,7 @@ public class Show_Access : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        Label1.Text = Request.QueryString["name"];
+        Label1.Text = Server.HtmlEncode(Request.QueryString["name"]);
         String str = Request.QueryString["image"];
         Image1.ImageUrl = str;
     }

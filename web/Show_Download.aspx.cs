@@ -38,7 +38,7 @@ using System.Data.OleDb;
                 if (lb_class1.Text != "")
                 {
                     lb_where.Text = lb_where.Text + " and class1=" + SqlNumber(lb_class1.Text);
-                    HyperLink1.Text = ">>" + lbname.Text;
+                    HyperLink1.Text = ">>" + Server.HtmlEncode(lbname.Text);
                 }
                 else
                 { HyperLink1.Visible = false; }

@@ -31,6 +31,7 @@ using System.Web.UI.HtmlControls;
                     DataList4.DataSource = dv;
                     DataList4.DataBind();
                     DataSet ds = Opreat.RetrunCom(lnid.Text);
+                    if (ds.Tables[0].Rows.Count == 0) return;//没有这一页
                     Label1.Text = ds.Tables[0].Rows[0][0].ToString();
                     Label2.Text = ds.Tables[0].Rows[0][1].ToString();
                     HyperLink1.Text = Label1.Text;

@@ -43,7 +43,7 @@ public class Show_News : System.Web.UI.Page
                 int class1;
                 int.TryParse(lb_class1.Text, out class1);
                 lb_where.Text = lb_where.Text + " and class1=" + class1;
-                HyperLink1.Text = ">>" + lbname.Text;
+                HyperLink1.Text = ">>" + Server.HtmlEncode(lbname.Text);
             }
             else
             {

@@ -86,6 +86,7 @@ public class Vote : System.Web.UI.UserControl
             OleDbDataAdapter myda = new OleDbDataAdapter(zdy, conn);
             DataSet ds = new DataSet();
             myda.Fill(ds, "t");
+            if (ds.Tables[0].Rows.Count == 0) { this.Visible = false; return; }//没有当前投票
             Lb_id.Text = ds.Tables[0].Rows[0][0].ToString();
             lb_vote.Text = ds.Tables[0].Rows[0][1].ToString();
             RadioButtonList1.DataSource = Opreat.RetrunVote(Convert.ToInt32(Lb_id.Text));

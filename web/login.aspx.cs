@@ -37,7 +37,9 @@ public class Loginddd : System.Web.UI.Page
             Label1.Visible = true;
             return;
         }
-        if (string.Compare(Request.Cookies["CheckCode"].Value, t_code.Text.ToString().Trim(), true) != 0)
+        string checkCode = (string)Session["CheckCode"];
+        Session.Remove("CheckCode");//验证码只用一次
+        if (string.Compare(checkCode, t_code.Text.ToString().Trim(), true) != 0)
         {
             Label1.Text = "验证码错误，请输入正确的验证码。";
             Label1.Visible = true;

@@ -162,6 +162,7 @@ using System.Data.OleDb;
                 lb_where.Text = lb_where.Text + " and mc_" + lan + " like '%" + TextBox3.Text.Replace("'", "''") + "%'";
             }
             hk();
+            lb_page.Text = "1";
             GetData();
         }
     }

@@ -92,6 +92,7 @@ using System.Data.OleDb;
                 lb_where.Text = lb_where.Text + " and jobname like '%" + TextBox1.Text.Replace("'", "''") + "%'";
                 lb_sql.Text = "select * from job_" + lan + " where " + lb_where.Text + " order by id desc";
             }
+            lb_page.Text = "1";
             getdata();
         }
         
