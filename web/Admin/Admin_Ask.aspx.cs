@@ -33,6 +33,7 @@ public partial class Admin_Ask : System.Web.UI.Page
         System.Data.OleDb.OleDbDataAdapter dad = new System.Data.OleDb.OleDbDataAdapter(lb_sql.Text, conn);
         DataSet ds = new DataSet();
         dad.Fill(ds, "t1");
+        conn.Close();
         //PagedDataSource，是控件DataGrid分页时用的类...
         PagedDataSource myPage = new PagedDataSource();
         myPage.DataSource = ds.Tables[0].DefaultView;

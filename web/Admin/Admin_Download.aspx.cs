@@ -39,6 +39,7 @@ public partial class Admin_Download : System.Web.UI.Page
         OleDbDataAdapter sda = new OleDbDataAdapter(lb_sql.Text, conn);
         DataSet ds = new DataSet();
         sda.Fill(ds, "t1");
+        conn.Close();
 
         PagedDataSource ps = new PagedDataSource();
         ps.DataSource = ds.Tables[0].DefaultView;
@@ -82,6 +83,7 @@ public partial class Admin_Download : System.Web.UI.Page
             conn.Open();
             OleDbCommand cmd = new OleDbCommand(sql, conn);
             cmd.ExecuteNonQuery();
+            conn.Close();
             Jscript.JavaScriptLocationHref("admin_DownLoad.aspx");
         }
     }

@@ -125,6 +125,7 @@ public partial class Admin_Flash : System.Web.UI.Page
         Command.Parameters.AddWithValue("@image", lb_image);
         Command.Parameters.AddWithValue("@link", lb_link);
         Command.ExecuteNonQuery();
+        con.Close();
 
         //修改文件
         Encoding gb2312 = Encoding.GetEncoding("gb2312");

@@ -41,6 +41,7 @@ public class Admin_Link : System.Web.UI.Page
         OleDbDataAdapter da = new OleDbDataAdapter("select * from Link", con);
         DataSet ds = new DataSet();
         da.Fill(ds, "t1");
+        con.Close();
 
         //分页器
         PagedDataSource ps = new PagedDataSource();

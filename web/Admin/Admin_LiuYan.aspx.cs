@@ -33,6 +33,7 @@ public void getdata() {
     OleDbDataAdapter da = new OleDbDataAdapter(lb_sql.Text, con);
              DataSet ds = new DataSet();
              da.Fill(ds, "t1");
+             con.Close();
 
        PagedDataSource ps = new PagedDataSource();
        ps.DataSource = ds.Tables[0].DefaultView;
@@ -75,6 +76,7 @@ protected void DataList1_ItemCommand(object source, DataListCommandEventArgs e)
      OleDbCommand com = new OleDbCommand(sql,con);
      com.Parameters.AddWithValue("@id", Convert.ToInt32(str));
      com.ExecuteNonQuery();
+     con.Close();
      Jscript.JavaScriptLocationHref("admin_LiuYan.aspx");
 
  }
@@ -109,6 +111,7 @@ protected void DataList1_UpdateCommand(object source, DataListCommandEventArgs e
     com.Parameters.AddWithValue("@huifu", huifu);
     com.Parameters.AddWithValue("@id", Convert.ToInt32(id));
     com.ExecuteNonQuery();
+    con.Close();
     Jscript.AlertAndRedirect("留言回复成功", "admin_Liuyan.aspx");
 }
 }

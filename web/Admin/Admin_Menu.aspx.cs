@@ -30,12 +30,12 @@ public partial class admin_Menu : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
+        OleDbConnection conn = DB.CreatCon();
         try
         {
 
             string title = t_title.Text;
             string url = t_url.Text.Trim();
-            OleDbConnection conn = DB.CreatCon();
             conn.Open();
             string sql = "insert into [menu]([title],[url]) Values(?,?)";
             OleDbCommand cmd = new OleDbCommand(sql, conn);
@@ -48,6 +48,7 @@ public partial class admin_Menu : System.Web.UI.Page
         {
             Jscript.Alert("添加失败!" + a.Message);
         }
+        finally { conn.Close(); }
 
     }
     //返回是/否

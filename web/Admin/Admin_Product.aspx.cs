@@ -45,6 +45,7 @@ public partial class Admin_Product : System.Web.UI.Page
         OleDbDataAdapter dad = new OleDbDataAdapter(lb_sql.Text, conn);
         DataSet ds = new DataSet();
         dad.Fill(ds, "t1");
+        conn.Close();
         //PagedDataSource，是控件DataGrid分页时用的类...
         PagedDataSource myPage = new PagedDataSource();
         myPage.DataSource = ds.Tables[0].DefaultView;
@@ -204,6 +205,7 @@ public partial class Admin_Product : System.Web.UI.Page
         string sql = "Delete from Procduct where id in (" + id + ")";
         OleDbCommand com = new OleDbCommand(sql, con);
         com.ExecuteNonQuery();
+        con.Close();
         Jscript.JavaScriptLocationHref("admin_Product.aspx");
     }
     protected void Button3_Click(object sender, EventArgs e)

@@ -34,6 +34,7 @@ public partial class Admin_User : System.Web.UI.Page
         OleDbDataAdapter objReady = new OleDbDataAdapter("select id,username,companyCon,tel,email,addtime from userlist Order by id desc", objConn);
         DataSet objSet = new DataSet();
         objReady.Fill(objSet, "t1");
+        objConn.Close();
         PagedDataSource PDS = new PagedDataSource();
         PDS.DataSource = objSet.Tables[0].DefaultView;
         PDS.AllowPaging = true;

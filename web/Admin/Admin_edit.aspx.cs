@@ -65,6 +65,8 @@ public partial class Admin_edit : System.Web.UI.Page
             lb_class1.Text = dr.GetValue(7).ToString();
             lb_class2.Text = dr.GetValue(8).ToString();
         }
+        dr.Close();
+        con.Close();
     }
     protected void dr1_SelectedIndexChanged(object sender, EventArgs e)
     {
@@ -121,6 +123,7 @@ public partial class Admin_edit : System.Web.UI.Page
     
     protected void Button2_Click(object sender, EventArgs e)
     {
+        OleDbConnection con = DB.CreatCon();
         try
         {
             string strname = Tnamec.Text;
@@ -130,7 +133,6 @@ public partial class Admin_edit : System.Web.UI.Page
             string strCom = FCK1.Value;
             string strclass1 = dr1.SelectedValue;
             string strclass2 = dr2.SelectedValue;
-            OleDbConnection con = DB.CreatCon();
             con.Open();
             // Parameters bind by position to the ? markers, so the order of AddWithValue calls
             // must follow this SQL.
@@ -153,6 +155,7 @@ public partial class Admin_edit : System.Web.UI.Page
 
         }
         catch (Exception ex) { Jscript.Alert("修改失败"+ex); }
+        finally { con.Close(); }
     }
     /// <summary>
     /// Non-alphanumeric characters separate the entries, and matching is exact and case-sensitive.

@@ -34,6 +34,7 @@ public void getdata() {
     OleDbDataAdapter da = new OleDbDataAdapter(lb_sql.Text, con);
              DataSet ds = new DataSet();
              da.Fill(ds, "t1");
+             con.Close();
 
        PagedDataSource ps = new PagedDataSource();
        ps.DataSource = ds.Tables[0].DefaultView;
@@ -76,6 +77,7 @@ protected void DataList1_ItemCommand(object source, DataListCommandEventArgs e)
      OleDbCommand com = new OleDbCommand(sql,con);
      com.Parameters.AddWithValue("@id", Convert.ToInt32(str));
      com.ExecuteNonQuery();
+     con.Close();
      Jscript.JavaScriptLocationHref("admin_job.aspx");
 
  }
