@@ -111,9 +111,9 @@ public partial class Edit_News : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
+        OleDbConnection con = DB.CreatCon();
         try
         {
-            OleDbConnection con = DB.CreatCon();
             con.Open();
             string Content_c = FCK1.Value;
 
@@ -134,5 +134,6 @@ public partial class Edit_News : System.Web.UI.Page
             Jscript.Alert("修改成功");
         }
         catch (Exception ex) { Jscript.Alert("发布失败" + ex.Message); }
+        finally { con.Close(); }
     }
 }

@@ -60,6 +60,7 @@ if(!IsPostBack)
     }
     dr.Close();
 dr.Dispose();
+myConn.Close();
 getdtype();
    }
    

@@ -58,9 +58,9 @@ public partial class Edit_job : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
+        OleDbConnection conn = DB.CreatCon();
         try
         {
-            OleDbConnection conn = DB.CreatCon();
             conn.Open();
             string sql = "update job_c set jobname =?,address=?"
                 + ",renshu=?,jobType=?,"
@@ -88,6 +88,7 @@ public partial class Edit_job : System.Web.UI.Page
         {
             Jscript.Alert("修改失败" + ex.Message);
         }
+        finally { conn.Close(); }
 
 
     }

@@ -51,6 +51,8 @@ public partial class Show_Ask : System.Web.UI.Page
                 l_fax.Text = dr.GetValue(11).ToString();
                 Label1.Text = dr.GetValue(12).ToString();
             }
+            dr.Close();
+            conn.Close();
         }
     }
 

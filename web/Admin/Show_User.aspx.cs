@@ -54,6 +54,8 @@ protected void Page_Load(object sender, EventArgs e)
        
 
         }
+        dr.Close();
+        con.Close();
     }
 }
 }

@@ -35,6 +35,7 @@ public partial class administrator : System.Web.UI.Page
             cmd.Parameters.AddWithValue("@username", t_user.Text);
             cmd.Parameters.AddWithValue("@pwd", t_pwd1.Text);
             cmd.ExecuteNonQuery();
+            conn.Close();
             Jscript.AlertAndRedirect("添加成功!", "administrator.aspx");
     }
 
@@ -45,6 +46,7 @@ public partial class administrator : System.Web.UI.Page
         OleDbDataAdapter sda = new OleDbDataAdapter("select * from Admin", conn);
         DataSet ds = new DataSet();
         sda.Fill(ds, "t1");
+        conn.Close();
 
         PagedDataSource ps = new PagedDataSource();
         ps.DataSource = ds.Tables[0].DefaultView;
@@ -96,6 +98,7 @@ public partial class administrator : System.Web.UI.Page
             conn.Open();
             OleDbCommand cmd = new OleDbCommand(sql, conn);
             cmd.ExecuteNonQuery();
+            conn.Close();
             Jscript.AlertAndRedirect("删除成功!", "administrator.aspx");
         }
     }

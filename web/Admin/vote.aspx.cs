@@ -43,6 +43,7 @@ public partial class Admin_vote : System.Web.UI.Page
         OleDbCommand cmd = new OleDbCommand(sql, con);
         cmd.Parameters.AddWithValue("?", t_titlec.Text);
         cmd.ExecuteNonQuery();
+        con.Close();
         Jscript.AlertAndRedirect("添加成功", "Vote.aspx");
     }
 
@@ -55,6 +56,7 @@ public partial class Admin_vote : System.Web.UI.Page
         DataSet ds = new DataSet();
 
         da.Fill(ds, "t1");                       //填充数据到DataSet的表
+        con.Close();
         PagedDataSource pds = new PagedDataSource();   //分页控件的数据源
 
         pds.DataSource = ds.Tables[0].DefaultView;
@@ -154,9 +156,9 @@ public partial class Admin_vote : System.Web.UI.Page
             Jscript.Alert("中文标题不能为空!");
             return;
         }
+        OleDbConnection con = DB.CreatCon();
         try
         {
-            OleDbConnection con = DB.CreatCon();
             con.Open();
             string sql; OleDbCommand cmd;
             sql = "update vote set vote_c=?,[select]=" + select + ",voteType=" + voteType + " where id=" + id + "";
@@ -169,6 +171,7 @@ public partial class Admin_vote : System.Web.UI.Page
         {
             Jscript.AlertAndRedirect("修改失败!"+ex, "Vote.aspx");
         }
+        finally { con.Close(); }
     }
     protected void DataList1_CancelCommand(object source, DataListCommandEventArgs e)
     {
@@ -177,10 +180,10 @@ public partial class Admin_vote : System.Web.UI.Page
     }
     protected void DataList1_DeleteCommand(object source, DataListCommandEventArgs e)
     {
+        OleDbConnection con = DB.CreatCon();
         try
         {
             String id = DataList1.DataKeys[e.Item.ItemIndex].ToString();
-            OleDbConnection con = DB.CreatCon();
             con.Open();
             OleDbCommand cmd = new OleDbCommand("Delete from [vote] where id=" + id + "", con);
             cmd.ExecuteNonQuery();
@@ -190,6 +193,7 @@ public partial class Admin_vote : System.Web.UI.Page
         {
             Jscript.Alert("删除失败" + ex);
         }
+        finally { con.Close(); }
     }
     protected void DataList1_ItemCreated(object sender, DataListItemEventArgs e)
     {

@@ -33,6 +33,7 @@ if(!Page.IsPostBack)
    da.SelectCommand.Parameters.AddWithValue("@voteid",Convert.ToInt32(lb_id.Text));
    DataSet ds=new DataSet();
    da.Fill(ds,"t1");
+   myConn.Close();
    DataList1.DataSource=ds.Tables[0].DefaultView;
    DataList1.DataBind();
 	}
@@ -48,6 +49,7 @@ myCom.Parameters.AddWithValue("@voteid",lb_id.Text);
 myCom.Parameters.AddWithValue("@voteName_c",t_votename_c.Text);
 myCom.Parameters.AddWithValue("@sum",t_sum.Text);
 myCom.ExecuteNonQuery();
+myConn.Close();
 Jscript.AlertAndRedirect("添加成功","vote2.aspx?&name="+Server.UrlEncode(Server.HtmlDecode(lb_name.Text))+"&id="+lb_id.Text);
 }
 else
@@ -63,6 +65,7 @@ Jscript.AlertAndRedirect("参数失败","vote.aspx");
 	myConn.Open();
 	OleDbCommand myCom=new OleDbCommand(str, myConn);
 	myCom.ExecuteNonQuery();
+	myConn.Close();
 	 Jscript.AlertAndRedirect("删除成功","vote2.aspx?&name="+Server.UrlEncode(Server.HtmlDecode(lb_name.Text))+"&id="+lb_id.Text);
 
    }
@@ -77,9 +80,9 @@ Jscript.AlertAndRedirect("参数失败","vote.aspx");
          return;
        }
 
+OleDbConnection myConn=DB.CreatCon();
 try
 {
-OleDbConnection myConn=DB.CreatCon();
 myConn.Open();
 string str="update vote2 set voteName_c=?,[sum]=? where id="+id+"";
 OleDbCommand myCom=new OleDbCommand(str,myConn);
@@ -92,6 +95,7 @@ catch(Exception ex)
 {
 Jscript.Alert("更新失败"+ex);
 }
+finally { myConn.Close(); }
     
    }
    protected void DataList1_EditCommand(object source, DataListCommandEventArgs e)
