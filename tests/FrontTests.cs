@@ -136,6 +136,7 @@ public class FrontTests
         Assert.Equal("PB-7", T(shown, "Lb_bh"));
         Assert.Contains("href=\"show_Proc.aspx?class1=" + top + "&amp;name=ProcTop\">ProcTop<", shown.Html);
         Assert.Contains("href=\"ask.aspx?mc=ProcPump&amp;bh=PB-7\"", shown.Html);
+        Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("Proc_List.aspx?id=999999").Status);
     }
 
     [Fact]

@@ -46,6 +46,8 @@ public partial class Edit_info : System.Web.UI.UserControl
                 t_tel.Text=dr.GetValue(7).ToString();
                 t_shouji.Text=dr.GetValue(8).ToString();
             }
+            dr.Close();
+            con.Close();
             if (lb_sex.Text == "男")
             {
                 RadioButton1.Checked = true;
@@ -76,6 +78,7 @@ public partial class Edit_info : System.Web.UI.UserControl
         cmd.Parameters.AddWithValue("@shouji", t_shouji.Text);
         cmd.Parameters.AddWithValue("@username", DB.Login_user() ?? "");
         cmd.ExecuteNonQuery();
+        con.Close();
         Jscript.Alert("修改成功!");
     }
 }

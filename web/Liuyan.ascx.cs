@@ -38,6 +38,8 @@ public partial class Liuyan : System.Web.UI.UserControl
                     t_name.Text = dr.GetValue(0).ToString();
                     t_tel.Text = dr.GetValue(1).ToString();
                 }
+                dr.Close();
+                con.Close();
             }
             getdata();
         }
@@ -49,6 +51,7 @@ public partial class Liuyan : System.Web.UI.UserControl
         OleDbDataAdapter da = new OleDbDataAdapter("select id,[name],[sex],[liuyan],[huifu],[tel],[qq],[addtime] from [liuyan] order by id desc", con);
             DataSet ds = new DataSet();
         da.Fill(ds, "t1");
+        con.Close();
         PagedDataSource ps = new PagedDataSource();//创建PageDataSource 实例,用于管理数据的分页
         ps.DataSource = ds.Tables[0].DefaultView;//指定检索到的数据
         ps.AllowPaging = true;               //定义为分页
@@ -97,6 +100,7 @@ public partial class Liuyan : System.Web.UI.UserControl
         cmd.Parameters.AddWithValue("@tel", t_tel.Text);
         cmd.Parameters.AddWithValue("@username", user ?? "");
         cmd.ExecuteNonQuery();
+        con.Close();
         Jscript.AlertAndRedirect("留言成功!", "LiuYan.aspx");
     }
 }

@@ -53,6 +53,7 @@ public class News_list : System.Web.UI.Page
                 OleDbCommand cmd2 = new OleDbCommand(str2, conn);
                 cmd2.Parameters.AddWithValue("@id", lb_class1.Text);
                 String strHit = Convert.ToString(cmd2.ExecuteScalar());
+                conn.Close();
                 HyperLink1.Text = strHit;
                 HyperLink1.NavigateUrl = "Show_news.aspx?class1=" + lb_class1.Text + "&name=" + strHit;                
             }

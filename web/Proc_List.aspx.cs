@@ -48,7 +48,8 @@ public partial class Proc_List : System.Web.UI.Page
                 reader.Close();
                 OleDbCommand cmd = new OleDbCommand(@"select className_"+lan+" from p_class where id=?", thisCon);
                 cmd.Parameters.AddWithValue("@id", lb_class1.Text);
-                string clname = cmd.ExecuteScalar().ToString();
+                string clname = Convert.ToString(cmd.ExecuteScalar());
+                thisCon.Close();
                 HyperLink1.Text = clname;
                 HyperLink1.NavigateUrl = "show_Proc.aspx?class1=" + lb_class1.Text + "&name=" + clname;
                 HyperLink2.NavigateUrl = "ask.aspx?mc=" + lb_mc.Text+"&bh="+Lb_bh.Text;

@@ -31,6 +31,7 @@ public partial class Reg : System.Web.UI.UserControl
         OleDbCommand cmd= new OleDbCommand(sql,con);
         cmd.Parameters.AddWithValue("@username", t_user.Text);
        int num= Convert.ToInt32(cmd.ExecuteScalar());
+       con.Close();
        if (num >= 1) { args.IsValid = false; } else { args.IsValid = true; }
     }
     protected void Button1_Click(object sender, EventArgs e)
@@ -57,6 +58,7 @@ public partial class Reg : System.Web.UI.UserControl
             cmd.Parameters.AddWithValue("@tel", t_tel.Text);
             cmd.Parameters.AddWithValue("@shouji", t_shouji.Text);
             cmd.ExecuteNonQuery();
+            con.Close();
             Jscript.Alert("注册成功!");
         }
     }

@@ -89,6 +89,7 @@ public partial class edit_ly : System.Web.UI.UserControl
         cmd.Parameters.AddWithValue("@id", Convert.ToInt32(id));
         cmd.Parameters.AddWithValue("@username", DB.Login_user() ?? "");
         cmd.ExecuteNonQuery();
+        con.Close();
         Jscript.AlertAndRedirect("修改成功!", "admin_liyan.aspx");
     }
 }

@@ -54,6 +54,7 @@ public class Edit_pwd : System.Web.UI.Page
         }
         else
         {
+            conn.Close();
             Jscript.Alert("密码不正确!");
         }
     }

@@ -49,6 +49,7 @@ public class Loginaaa : System.Web.UI.UserControl
         myCommand.Parameters.AddWithValue("@username", user ?? "");
         myCommand.Parameters.AddWithValue("@pwd", pwd ?? "");
         int myrecord = Convert.ToInt32(myCommand.ExecuteScalar());
+        con.Close();
         if (myrecord <= 0)
         {
             Jscript.Alert("用户名或密码错误!");
@@ -214,6 +215,8 @@ public class Ask : System.Web.UI.UserControl
                     this.t_shouji.Text = drr.GetValue(5).ToString();
                     this.t_cname.Text = drr.GetValue(6).ToString();
                 }
+                drr.Close();
+                con.Close();
             }
         }
     }
@@ -248,6 +251,7 @@ public class Ask : System.Web.UI.UserControl
         my_command1.Parameters.AddWithValue("@fax", this.t_fax.Text ?? "");
         my_command1.Parameters.AddWithValue("@username", c1 ?? "");
         my_command1.ExecuteNonQuery();
+        conn.Close();
 
         Jscript.Alert("添加成功!");
     }

@@ -64,6 +64,7 @@ public class Loginddd : System.Web.UI.Page
         cmd.Parameters.AddWithValue("@username", t_user.Text);
         cmd.Parameters.AddWithValue("@pwd", t_pwd.Text);
         int plmthird = Convert.ToInt32(cmd.ExecuteScalar());
+        conn.Close();
         if (plmthird >= 1)
         {
             DB.User_Roles(t_user.Text, usertype);
