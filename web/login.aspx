@@ -1,4 +1,4 @@
-﻿<%@ Page Language="C#" Inherits="Loginddd" %>
+﻿<%@ Page Language="C#" Inherits="Login" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>用户登录</title></head>

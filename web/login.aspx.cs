@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 
-public class Loginddd : System.Web.UI.Page
+public class Login : System.Web.UI.Page
 {
     protected RadioButton RadioButton1;
     protected RadioButton RadioButton2;
@@ -63,9 +63,9 @@ public class Loginddd : System.Web.UI.Page
         OleDbCommand cmd = new OleDbCommand(sql, conn);
         cmd.Parameters.AddWithValue("@username", t_user.Text);
         cmd.Parameters.AddWithValue("@pwd", t_pwd.Text);
-        int plmthird = Convert.ToInt32(cmd.ExecuteScalar());
+        int count = Convert.ToInt32(cmd.ExecuteScalar());
         conn.Close();
-        if (plmthird >= 1)
+        if (count >= 1)
         {
             DB.User_Roles(t_user.Text, usertype);
             if (usertype == "admin")
