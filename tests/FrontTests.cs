@@ -35,7 +35,7 @@ public class FrontTests
         Assert.Contains("Proc_List.aspx?id=" + shown + "'><img src='upload/pump.jpg'", page.Html);
         Assert.DoesNotContain("Proc_List.aspx?id=" + hidden + "'", page.Html);
         Assert.Contains("<a href='http://friend.test/'><img src='upload/f.gif' alt='HomeFriend'", page.Html);
-        Assert.Contains("Login_123_1$t_user", page.Html);
+        Assert.Contains("LoginBox1$t_user", page.Html);
         Assert.Contains("href='Show_News.aspx'", page.Html);
         Assert.Contains("src=\"image/index1.js\"", page.Html);
         var gb2312 = CodePagesEncodingProvider.Instance.GetEncoding(936);

@@ -7,7 +7,7 @@ using Xunit;
 [Collection("site")]
 public class MemberTests
 {
-    private const string Box = "ctl00_ContentPlaceHolder1_Login_123_1_";
+    private const string Box = "ctl00_ContentPlaceHolder1_LoginBox1_";
     private readonly Site site;
 
     public MemberTests(Site site) => this.site = site;
@@ -17,7 +17,7 @@ public class MemberTests
 
     // Signs in with the login box of Ask.aspx.
     private Page SignIn(Browser browser, string user, string pwd) =>
-        browser.Submit(browser.Get("Ask.aspx"), "ImageButton1", new Dictionary<string, string> { ["Login_123_1$t_user"] = user, ["Login_123_1$t_pwd"] = pwd });
+        browser.Submit(browser.Get("Ask.aspx"), "ImageButton1", new Dictionary<string, string> { ["LoginBox1$t_user"] = user, ["LoginBox1$t_pwd"] = pwd });
 
     private Browser Signed(string user)
     {

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 
 public class Ask2 : System.Web.UI.Page
 {
-    protected Loginaaa Login_123_1;
+    protected LoginBox LoginBox1;
     protected Ask Ask1;
 
     protected void Page_Load(object sender, EventArgs e)

@@ -1,7 +1,7 @@
 ﻿<%@ Page Language="C#" MasterPageFile="~/web.master" Inherits="Down_list" %>
-<%@ Register TagPrefix="uc" TagName="Login_123" Src="~/Login_123.ascx" %>
+<%@ Register TagPrefix="uc" TagName="LoginBox" Src="~/LoginBox.ascx" %>
 <asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<uc:Login_123 ID="Login_123_1" runat="server" />
+<uc:LoginBox ID="LoginBox1" runat="server" />
 <a href="Show_Download.aspx">下载中心</a> &gt;&gt; <asp:HyperLink ID="HyperLink1" runat="server" />
 <asp:Label ID="lb_id" runat="server" Visible="false" /><asp:Label ID="lb_class1" runat="server" Visible="false" />
 <h2><asp:Label ID="lbname" runat="server" /></h2>

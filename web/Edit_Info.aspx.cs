@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 
 public class Edit_Info : System.Web.UI.Page
 {
-    protected Loginaaa Login_123_1;
+    protected LoginBox LoginBox1;
     protected Edit_info Edit_info1;
 
     protected void Page_Load(object sender, EventArgs e)

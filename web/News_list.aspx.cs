@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 public class News_list : System.Web.UI.Page
 {
-    protected Loginaaa Login_123_1;
+    protected LoginBox LoginBox1;
     protected HyperLink HyperLink1;
     protected Label lb_title;
     protected Label lb_id;

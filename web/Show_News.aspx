@@ -1,7 +1,7 @@
 ﻿<%@ Page Language="C#" MasterPageFile="~/web.master" Inherits="Show_News" %>
-<%@ Register TagPrefix="uc" TagName="Login_123" Src="~/Login_123.ascx" %>
+<%@ Register TagPrefix="uc" TagName="LoginBox" Src="~/LoginBox.ascx" %>
 <asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<uc:Login_123 ID="Login_123_1" runat="server" />
+<uc:LoginBox ID="LoginBox1" runat="server" />
 <asp:DataList ID="DataList2" runat="server">
 <ItemTemplate><a href='Show_News.aspx?<%# Eval("parentID").ToString() == "0" ? "class1=" + Eval("id") : "class1=" + Eval("parentID") + "&class2=" + Eval("id") %>&name=<%# Eval("className") %>'><%# Eval("className") %></a></ItemTemplate>
 </asp:DataList>

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 public class Show_News : System.Web.UI.Page
 {
-    protected Loginaaa Login_123_1;
+    protected LoginBox LoginBox1;
     protected DataList DataList2;
     protected DropDownList dr1;
     protected DropDownList dr2;

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 public class Vote_1 : System.Web.UI.Page
 {
-    protected Loginaaa Login_123_1;
+    protected LoginBox LoginBox1;
     protected Vote_2 Vote_2_1;
 
     protected void Page_Load(object sender, EventArgs e)

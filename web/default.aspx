@@ -5,10 +5,10 @@
 <%@ Register TagPrefix="uc" TagName="Procduct" Src="~/Procduct.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Index_Link" Src="~/Index_Link.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Vote" Src="~/Vote.ascx" %>
-<%@ Register TagPrefix="uc" TagName="Login_123" Src="~/Login_123.ascx" %>
+<%@ Register TagPrefix="uc" TagName="LoginBox" Src="~/LoginBox.ascx" %>
 <asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <script type="text/javascript" src="image/index1.js" charset="gb2312"></script>
-<uc:Login_123 ID="Login_123_1" runat="server" />
+<uc:LoginBox ID="LoginBox1" runat="server" />
 <h3><a href="Show_News.aspx?class1=57&name=公司新闻">公司新闻</a></h3>
 <uc:Index_News ID="Index_News1" runat="server" />
 <h3><a href="Show_News.aspx?class1=58&name=行业新闻">行业新闻</a></h3>

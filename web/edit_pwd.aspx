@@ -1,7 +1,7 @@
 ﻿<%@ Page Language="C#" MasterPageFile="~/web.master" Inherits="Edit_pwd" %>
-<%@ Register TagPrefix="uc" TagName="Login_123" Src="~/Login_123.ascx" %>
+<%@ Register TagPrefix="uc" TagName="LoginBox" Src="~/LoginBox.ascx" %>
 <asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<uc:Login_123 ID="Login_123_1" runat="server" />
+<uc:LoginBox ID="LoginBox1" runat="server" />
 <table>
 <tr><td>用户名</td><td><asp:TextBox ID="t_user" runat="server" ReadOnly="true" />
 <asp:RequiredFieldValidator ID="RequiredFieldValidator3" runat="server" ControlToValidate="t_user" ErrorMessage="请先登录" /></td></tr>

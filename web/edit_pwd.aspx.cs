@@ -10,7 +10,7 @@ using System.Data.OleDb;
 
 public class Edit_pwd : System.Web.UI.Page
 {
-    protected Loginaaa Login_123_1;
+    protected LoginBox LoginBox1;
     protected TextBox t_user;
     protected RequiredFieldValidator RequiredFieldValidator3;
     protected TextBox t_pwd1;

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 
-public class Loginaaa : System.Web.UI.UserControl
+public class LoginBox : System.Web.UI.UserControl
 {
     protected TextBox t_user;
     protected TextBox t_pwd;

@@ -1,4 +1,4 @@
-﻿<%@ Control Language="C#" Inherits="Loginaaa" %>
+﻿<%@ Control Language="C#" Inherits="LoginBox" %>
 <table id="t1" runat="server">
 <tr><td>用户名 <asp:TextBox ID="t_user" runat="server" /></td></tr>
 <tr><td>密码 <asp:TextBox ID="t_pwd" runat="server" TextMode="Password" /></td></tr>
