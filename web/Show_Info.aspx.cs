@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-    public partial class Show_io : System.Web.UI.Page
+    public partial class Show_Info : System.Web.UI.Page
     {
     protected Label lnid;
     protected DataList DataList4;

@@ -1,4 +1,4 @@
-﻿<%@ Page Language="C#" MasterPageFile="~/web.master" Inherits="Default20" %>
+﻿<%@ Page Language="C#" MasterPageFile="~/web.master" Inherits="_Default" %>
 <%@ Register TagPrefix="uc" TagName="Index_News" Src="~/Index_News.ascx" %>
 <%@ Register TagPrefix="uc" TagName="news_hy" Src="~/news_hy.ascx" %>
 <%@ Register TagPrefix="uc" TagName="New_Order" Src="~/New_Order.ascx" %>

@@ -148,7 +148,7 @@ public class connect : System.Web.UI.UserControl
     }
 }
 
-public class Menu123 : System.Web.UI.UserControl
+public class Menu : System.Web.UI.UserControl
 {
     protected DataList DataList1;
 
