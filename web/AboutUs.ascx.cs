@@ -14,7 +14,7 @@ public partial class AboutUs : System.Web.UI.UserControl
     {
         if (!Page.IsPostBack)
         {
-            DataList4.DataSource =Opreat.RetrunCom();
+            DataList4.DataSource =Opreat.ReturnCom();
             DataList4.DataBind();
         }
     }

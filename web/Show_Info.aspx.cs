@@ -27,10 +27,10 @@ using System.Web.UI.HtmlControls;
                         lnid.Text = "1";
                     }
                     string lan = Opreat.returnLanguage();
-                    DataView dv=Opreat.RetrunCom();
+                    DataView dv=Opreat.ReturnCom();
                     DataList4.DataSource = dv;
                     DataList4.DataBind();
-                    DataSet ds = Opreat.RetrunCom(lnid.Text);
+                    DataSet ds = Opreat.ReturnCom(lnid.Text);
                     if (ds.Tables[0].Rows.Count == 0) return;//没有这一页
                     Label1.Text = ds.Tables[0].Rows[0][0].ToString();
                     Label2.Text = ds.Tables[0].Rows[0][1].ToString();

@@ -28,7 +28,7 @@ public partial class Vote_2 : System.Web.UI.UserControl
                 DataSet ds = new DataSet();
                 da.Fill(ds, "t");
                 lb_vote.Text = ds.Tables[0].Rows[0][1].ToString();
-                RadioButtonList1.DataSource = Opreat.RetrunVote(Convert.ToInt32(Lb_id.Text));
+                RadioButtonList1.DataSource = Opreat.ReturnVote(Convert.ToInt32(Lb_id.Text));
                 RadioButtonList1.DataTextField = "voteName_c";
                 RadioButtonList1.DataValueField = "id";
                 RadioButtonList1.DataBind();

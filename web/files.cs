@@ -90,7 +90,7 @@ public class Vote : System.Web.UI.UserControl
             if (ds.Tables[0].Rows.Count == 0) { this.Visible = false; return; }//没有当前投票
             Lb_id.Text = ds.Tables[0].Rows[0][0].ToString();
             lb_vote.Text = ds.Tables[0].Rows[0][1].ToString();
-            RadioButtonList1.DataSource = Opreat.RetrunVote(Convert.ToInt32(Lb_id.Text));
+            RadioButtonList1.DataSource = Opreat.ReturnVote(Convert.ToInt32(Lb_id.Text));
             RadioButtonList1.DataTextField = "voteName_" + a;
             RadioButtonList1.DataValueField = "id";
             RadioButtonList1.DataBind();

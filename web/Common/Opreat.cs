@@ -25,7 +25,7 @@ public static class Opreat
         return ds;
     }
 
-    public static DataView RetrunVote(int pollId)
+    public static DataView ReturnVote(int pollId)
     {
         return Fill("select id,voteName_c,[sum] from vote2 where voteid=? order by id", pollId).Tables[0].DefaultView;
     }
@@ -42,12 +42,12 @@ public static class Opreat
         }
     }
 
-    public static DataView RetrunCom()
+    public static DataView ReturnCom()
     {
         return DB.Return_ds("select id,about_c from Company_info").Tables[0].DefaultView;
     }
 
-    public static DataSet RetrunCom(string id)
+    public static DataSet ReturnCom(string id)
     {
         return Fill("select about_c,content_c from Company_info where id=?", Convert.ToInt32(id));
     }
