@@ -30,7 +30,7 @@ public partial class Add_Download : System.Web.UI.Page
             {
                 Jscript.JavaScriptLocationHref("program.aspx");
             }    
-            getdate();
+            getdata();
             
         }
     }
@@ -54,7 +54,7 @@ public partial class Add_Download : System.Web.UI.Page
 
     }
 
-    public void getdate()
+    public void getdata()
     {
 
         DataSet ds = DB.Return_ds("select id,className_c,parentID from d_class");

@@ -25,11 +25,11 @@ protected void Page_Load(object sender, EventArgs e)
   {
    Jscript.JavaScriptLocationHref("program.aspx");
   }
- getdate();
+ getdata();
  }
 }
 
-public void getdate()
+public void getdata()
 {
  DataSet ds = DB.Return_ds("select id,className_c,parentID from N_class");
  DataView dv = ds.Tables[0].DefaultView;

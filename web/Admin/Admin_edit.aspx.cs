@@ -34,7 +34,7 @@ public partial class Admin_edit : System.Web.UI.Page
             if (lb_id.Text != "")
             {
                 getDownload();//给控件赋值
-                getdate();//获取父级子级分类
+                getdata();//获取父级子级分类
             }
             
         }
@@ -85,7 +85,7 @@ public partial class Admin_edit : System.Web.UI.Page
             dr2.Items.Insert(0, new ListItem("不指定2级分类", "0"));
         }
     }
-    public void getdate()
+    public void getdata()
     {
         DataSet ds = DB.Return_ds("select id,className_c,parentID from d_class");
         DataView dv = ds.Tables[0].DefaultView;//ds转换为view

@@ -22,13 +22,13 @@ public partial class DownLoad_Type : System.Web.UI.Page
             // Add, update and delete all redirect back here, so clearing the cache on first load
             // makes the subcategory lists reflect the change.
             Delete_Cache();
-            getdate();
+            getdata();
         }
     }
     /// <summary>
     /// 分类信息
     /// </summary>
-    public void getdate()
+    public void getdata()
     {
         DataSet ds = DB.Return_ds("select id,ClassName_c,parentID from d_class");
         DataView dv = ds.Tables["t1"].DefaultView;
@@ -91,7 +91,7 @@ public partial class DownLoad_Type : System.Web.UI.Page
     {
         // Setting the edit index and then rebinding renders this row with its edit template.
         DataList1.EditItemIndex = e.Item.ItemIndex;
-        getdate();
+        getdata();
     }
     /// <summary>
     /// 更新事件处理程序
@@ -156,7 +156,7 @@ public partial class DownLoad_Type : System.Web.UI.Page
     protected void DataList1_CancelCommand1(object source, System.Web.UI.WebControls.DataListCommandEventArgs e)
     {
         DataList1.EditItemIndex = -1;
-        getdate();
+        getdata();
     }
     /// <summary>
     /// 添加一级分类事件处理程序

@@ -61,12 +61,12 @@ if(!IsPostBack)
     dr.Close();
 dr.Dispose();
 myConn.Close();
-getdtype();
+gettype();
    }
    
   }
 }
-public void getdtype()
+public void gettype()
 {
 DataSet ds = DB.Return_ds("select id,className_c,parentID from p_class");
 DataView myview1 = ds.Tables[0].DefaultView;

@@ -19,11 +19,11 @@ public partial class News_Type : System.Web.UI.Page
    if(!IsPostBack)
    {
    Delete_Cache();
-   getdate();
+   getdata();
    }
 	
 }
-public void getdate()
+public void getdata()
 {
   DataSet ds=DB.Return_ds("select id,ClassName_c,parentID from n_class");
   DataView myview=ds.Tables["t1"].DefaultView;
@@ -70,7 +70,7 @@ protected void DataList1_ItemDataBound(object sender, DataListItemEventArgs e)
     protected void DataList1_EditCommand(object source, DataListCommandEventArgs e)
    {
    DataList1.EditItemIndex=e.Item.ItemIndex;
-   getdate();
+   getdata();
    }
 
     protected void DataList1_UpdateCommand(object source, DataListCommandEventArgs e)
@@ -110,7 +110,7 @@ protected void DataList1_ItemCreated(object sender, DataListItemEventArgs e)
    protected void DataList1_CancelCommand1(object source, DataListCommandEventArgs e)
   {
     DataList1.EditItemIndex=-1;
-	getdate();
+	getdata();
   }
   protected void Button1_Click(object sender, EventArgs e)
 {
