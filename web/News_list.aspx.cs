@@ -52,10 +52,10 @@ public class News_list : System.Web.UI.Page
                 string str2 = "select className_" + language + " from N_class where id=?";
                 OleDbCommand cmd2 = new OleDbCommand(str2, conn);
                 cmd2.Parameters.AddWithValue("@id", lb_class1.Text);
-                String strHit = Convert.ToString(cmd2.ExecuteScalar());
+                String className = Convert.ToString(cmd2.ExecuteScalar());
                 conn.Close();
-                HyperLink1.Text = strHit;
-                HyperLink1.NavigateUrl = "Show_news.aspx?class1=" + lb_class1.Text + "&name=" + strHit;                
+                HyperLink1.Text = className;
+                HyperLink1.NavigateUrl = "Show_news.aspx?class1=" + lb_class1.Text + "&name=" + className;                
             }
         }  
         

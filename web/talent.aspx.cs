@@ -23,8 +23,8 @@ using System.Data.OleDb;
         {
             if (!Page.IsPostBack)
             {
-                    string email = DB.App_Value("info");
-                    string[] str = email.Split('|');          
+                    string info = DB.App_Value("info");
+                    string[] str = info.Split('|');          
                     if( str.Length ==5)
                    {
                         lb_email.Text=str[2].ToString();

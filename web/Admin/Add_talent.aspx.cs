@@ -38,7 +38,7 @@ protected void Button1_Click(object sender, EventArgs e)
      String jobnub = t_nub.Text;
      
      //方法二list控件
-     String   jbolx = dr_joblx.SelectedValue;
+     String   joblx = dr_joblx.SelectedValue;
      //方法1。2下拉菜单控件
      String hunyin = dr_hunyin.SelectedValue;
      String money = dr_money.SelectedValue;
@@ -66,7 +66,7 @@ protected void Button1_Click(object sender, EventArgs e)
        com.Parameters.AddWithValue("@jobname", jobname ?? "");
        com.Parameters.AddWithValue("@address", yixiang ?? "");
        com.Parameters.AddWithValue("@renshu", jobnub ?? "");
-       com.Parameters.AddWithValue("@jobType", jbolx ?? "");
+       com.Parameters.AddWithValue("@jobType", joblx ?? "");
        com.Parameters.AddWithValue("@hy", hunyin ?? "");
        com.Parameters.AddWithValue("@money", money ?? "");
        com.Parameters.AddWithValue("@gzjy", jy ?? "");

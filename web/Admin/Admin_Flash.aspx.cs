@@ -112,39 +112,39 @@ public partial class Admin_Flash : System.Web.UI.Page
     /// <param name="e"></param>
     protected void Button1_Click(object sender, EventArgs e)
     {
-        string lb_title, lb_image, lb_link, Sqlstr;
-        lb_title = this.t_title1.Text + "|" + this.t_title2.Text + "|" + this.t_title3.Text + "|" + this.t_title4.Text + "|" + this.t_title5.Text;
-        lb_image = this.t_image1.Text + "|" + this.t_image2.Text + "|" + this.t_image3.Text + "|" + this.t_image4.Text + "|" + this.t_image5.Text;
-        lb_link = this.t_link1.Text + "|" + this.t_link2.Text + "|" + this.t_link3.Text + "|" + this.t_link4.Text + "|" + this.t_link5.Text;
+        string title, image, link, Sqlstr;
+        title = this.t_title1.Text + "|" + this.t_title2.Text + "|" + this.t_title3.Text + "|" + this.t_title4.Text + "|" + this.t_title5.Text;
+        image = this.t_image1.Text + "|" + this.t_image2.Text + "|" + this.t_image3.Text + "|" + this.t_image4.Text + "|" + this.t_image5.Text;
+        link = this.t_link1.Text + "|" + this.t_link2.Text + "|" + this.t_link3.Text + "|" + this.t_link4.Text + "|" + this.t_link5.Text;
         Sqlstr = "update [flash] set [title]=?,[image]=?,[link]=? where id=1";
         OleDbConnection con;
         con = DB.CreatCon();
         con.Open();
         OleDbCommand Command = new OleDbCommand(Sqlstr, con);
-        Command.Parameters.AddWithValue("@title", lb_title);
-        Command.Parameters.AddWithValue("@image", lb_image);
-        Command.Parameters.AddWithValue("@link", lb_link);
+        Command.Parameters.AddWithValue("@title", title);
+        Command.Parameters.AddWithValue("@image", image);
+        Command.Parameters.AddWithValue("@link", link);
         Command.ExecuteNonQuery();
         con.Close();
 
         //修改文件
         Encoding gb2312 = Encoding.GetEncoding("gb2312");
         String Path_1 = HttpContext.Current.Server.MapPath("~/image/index.js");
-        StreamReader Thestream = null;
+        StreamReader reader = null;
         String TheTxt = "";
         try
         {
-            Thestream = new StreamReader(Path_1, gb2312);
-            TheTxt = Thestream.ReadToEnd();
-            Thestream.Close();
+            reader = new StreamReader(Path_1, gb2312);
+            TheTxt = reader.ReadToEnd();
+            reader.Close();
         }
         catch (Exception ex)
         {
             HttpContext.Current.Response.Write(ex.Message);
             HttpContext.Current.Response.End();
-            Thestream.Close();
+            reader.Close();
         }
-        StreamWriter TheStream = null;
+        StreamWriter writer = null;
         //替换模板里的标记值
         TheTxt = TheTxt.Replace("$t1$", this.t_title1.Text);
         TheTxt = TheTxt.Replace("$t2$", this.t_title2.Text);
@@ -168,10 +168,10 @@ public partial class Admin_Flash : System.Web.UI.Page
         String Path_2 = HttpContext.Current.Server.MapPath("~/image/index1.js");
         try
         {
-            TheStream = new StreamWriter(Path_2, false, gb2312);
-            TheStream.Write(TheTxt);
-            TheStream.Flush();
-            TheStream.Close();
+            writer = new StreamWriter(Path_2, false, gb2312);
+            writer.Write(TheTxt);
+            writer.Flush();
+            writer.Close();
         }
         catch (Exception ex)
         {

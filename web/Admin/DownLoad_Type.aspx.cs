@@ -103,8 +103,8 @@ public partial class DownLoad_Type : System.Web.UI.Page
         string id = DataList1.DataKeys[e.Item.ItemIndex].ToString();
         // The name is trimmed before saving, so surrounding spaces are never stored.
         string r_c = ((System.Web.UI.WebControls.TextBox)e.Item.FindControl("TextBox1")).Text.Trim();
-        bool falg = DB.update_class(r_c, id, "d_class");
-        if (falg == true)
+        bool flag = DB.update_class(r_c, id, "d_class");
+        if (flag == true)
         {
             Jscript.AlertAndRedirect("更新成功", "DownLoad_Type.aspx");
         }
@@ -122,8 +122,8 @@ public partial class DownLoad_Type : System.Web.UI.Page
     {
         string id = DataList1.DataKeys[e.Item.ItemIndex].ToString();
 
-        bool falg = DB.Delete_class("d_class", id);
-        if (falg == true)
+        bool flag = DB.Delete_class("d_class", id);
+        if (flag == true)
         {
             DataList1.EditItemIndex = -1;
             Jscript.JavaScriptLocationHref("DownLoad_Type.aspx");

@@ -130,14 +130,14 @@ protected void Button2_Click(object sender, EventArgs e)
   string url;
   string Source=File1.PostedFile.FileName;
   Source=System.IO.Path.GetFileName(Source.Substring(Source.LastIndexOf("\\")+1));
-  string Source_name=Source.Substring(Source.LastIndexOf(".")+1);
+  string Source_type=Source.Substring(Source.LastIndexOf(".")+1);
   string k=DB.App_Value("file_k");
   if(File1.PostedFile.ContentLength>Convert.ToInt32(k))
   {Jscript.Alert("图片必须小于"+k);
   return ;}
   string type=DB.App_Value("file_type");
   string app=DB.App_Value("update_url");
-    if(Source.Contains(".") && Array.IndexOf(System.Text.RegularExpressions.Regex.Split(type,"[^0-9A-Za-z]+"),Source_name)>=0 && Source_name!="")
+    if(Source.Contains(".") && Array.IndexOf(System.Text.RegularExpressions.Regex.Split(type,"[^0-9A-Za-z]+"),Source_type)>=0 && Source_type!="")
     {
      string path=Server.MapPath("~")+"\\"+app+"\\Procduct\\";
 	 if(!System.IO.Directory.Exists(path))

@@ -109,8 +109,8 @@ public partial class Admin_vote : System.Web.UI.Page
     }
     public string returnStr(object obj)
     {
-        int str = Convert.ToInt32(obj);
-        if (str == 0)
+        int i = Convert.ToInt32(obj);
+        if (i == 0)
         {
             return "否";
         }
@@ -121,8 +121,8 @@ public partial class Admin_vote : System.Web.UI.Page
     }
     public bool returnCheck(object obj)
     {
-        int str = Convert.ToInt32(obj);
-        if (str == 0)
+        int i = Convert.ToInt32(obj);
+        if (i == 0)
         {
             return false;
         }

@@ -73,7 +73,7 @@ Jscript.AlertAndRedirect("参数失败","vote.aspx");
    {
        string id=DataList1.DataKeys[e.Item.ItemIndex].ToString();
        string cname =((TextBox)e.Item.FindControl("TextBox1")).Text.Trim();
-	   string cname2 =((TextBox)e.Item.FindControl("TextBox3")).Text.Trim();
+	   string sum =((TextBox)e.Item.FindControl("TextBox3")).Text.Trim();
        if(cname=="")
        {
          Jscript.Alert("中文投票项不能为空!");
@@ -87,7 +87,7 @@ myConn.Open();
 string str="update vote2 set voteName_c=?,[sum]=? where id="+id+"";
 OleDbCommand myCom=new OleDbCommand(str,myConn);
 myCom.Parameters.AddWithValue("@voteName_c",cname);
-myCom.Parameters.AddWithValue("@sum",cname2);
+myCom.Parameters.AddWithValue("@sum",sum);
 myCom.ExecuteNonQuery();
 Jscript.AlertAndRedirect("修改成功","vote2.aspx?&name="+Server.UrlEncode(Server.HtmlDecode(lb_name.Text))+"&id="+lb_id.Text);
 }
