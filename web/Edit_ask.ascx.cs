@@ -26,7 +26,6 @@ public partial class Edit_ask : System.Web.UI.UserControl
     }
     public void GetData(string user)
     {
-        string ls = Opreat.returnLanguage();
         OleDbConnection con = DB.CreatCon();
         string sql = "select id,p_name,p_bh,liuyan,addtime from [askbuy] where username=?";
         OleDbDataAdapter da = new OleDbDataAdapter(sql, con);
@@ -75,7 +74,7 @@ public partial class Edit_ask : System.Web.UI.UserControl
     }
     protected void DataList1_UpdateCommand(object source, DataListCommandEventArgs e)
     {
-        string id = DataList1.DataKeys[(int)e.Item.ItemIndex].ToString();
+        string id = DataList1.DataKeys[e.Item.ItemIndex].ToString();
         string name = ((TextBox)e.Item.FindControl("TextBox1")).Text.Trim();
         string bh = ((TextBox)e.Item.FindControl("TextBox2")).Text.Trim();
         string ly = ((TextBox)e.Item.FindControl("TextBox3")).Text.Trim();

@@ -14,7 +14,6 @@ public partial class Index_News : System.Web.UI.UserControl
     {
         if (!Page.IsPostBack)
         {
-            string ls = Opreat.returnLanguage();
             DataList1.DataSource = Opreat.ReturnNews(Opreat.returnLanguage(), "10", "57");
             DataList1.DataBind();
         }

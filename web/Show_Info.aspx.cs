@@ -26,9 +26,7 @@ using System.Web.UI.HtmlControls;
                     {
                         lnid.Text = "1";
                     }
-                    string lan = Opreat.returnLanguage();
-                    DataView dv=Opreat.ReturnCom();
-                    DataList4.DataSource = dv;
+                    DataList4.DataSource = Opreat.ReturnCom();
                     DataList4.DataBind();
                     DataSet ds = Opreat.ReturnCom(lnid.Text);
                     if (ds.Tables[0].Rows.Count == 0) return;//没有这一页

@@ -69,7 +69,6 @@ using System.Data.OleDb;
             {
                 count = 1;
             }
-            Unit unit = (Unit)count;
-            return unit;
+            return count;
         }  
     }

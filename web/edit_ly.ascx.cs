@@ -26,7 +26,6 @@ public partial class edit_ly : System.Web.UI.UserControl
     }
     public void GetData(string user)
     {  
-                string ls=  Opreat.returnLanguage();
                 OleDbConnection con = DB.CreatCon();
                 string sql = "select id,tel,qq,liuyan,addtime from [liuyan] where username=?";
                 OleDbDataAdapter da = new OleDbDataAdapter(sql, con);
@@ -75,7 +74,7 @@ public partial class edit_ly : System.Web.UI.UserControl
     }
     protected void DataList1_UpdateCommand(object source, DataListCommandEventArgs e)
     {
-        string id = DataList1.DataKeys[(int)e.Item.ItemIndex].ToString();
+        string id = DataList1.DataKeys[e.Item.ItemIndex].ToString();
         string tel = ((TextBox)e.Item.FindControl("TextBox1")).Text.Trim();
         string qq = ((TextBox)e.Item.FindControl("TextBox2")).Text.Trim();
         string ly = ((TextBox)e.Item.FindControl("TextBox3")).Text.Trim();

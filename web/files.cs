@@ -134,7 +134,7 @@ public class connect : System.Web.UI.UserControl
         {
             string appstr = DB.App_Value("info");
             string[] mstr;
-            char[] MyStrs = { (char)124 };//分割符号 |
+            char[] MyStrs = { '|' };//分割符号 |
             mstr = appstr.Split(MyStrs);
             if (mstr.Length == 5)
             {

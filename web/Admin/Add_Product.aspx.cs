@@ -39,8 +39,7 @@ public partial class Add_Product : System.Web.UI.Page
     }
     public void getdata()
     {
-        DataSet ds = new DataSet();
-        ds = DB.Return_ds("select id,className_c,parentID from p_class"); //取得数据
+        DataSet ds = DB.Return_ds("select id,className_c,parentID from p_class"); //取得数据
         //第一条绑定数据代码
         DataView dv = ds.Tables[0].DefaultView;
         DataView dv2 = ds.Tables[0].DefaultView;
@@ -156,8 +155,7 @@ public partial class Add_Product : System.Web.UI.Page
     }
     protected void dr1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        DataSet ds = new DataSet();
-        ds = DB.Return_ds("select id,className_c,parentID from p_class"); //取得数据
+        DataSet ds = DB.Return_ds("select id,className_c,parentID from p_class"); //取得数据
         DataView dv2 = ds.Tables[0].DefaultView;
         dv2.RowFilter = "parentid=" + dr1.SelectedValue + "";
         if (dv2.Table.Rows.Count > 0)

@@ -25,9 +25,8 @@ public partial class Admin_Config2 : System.Web.UI.Page
 {
   if(!Page.IsPostBack)
   {
-  string d = DB.App_Value("info");
-  string d1=DB.App_Value("check");
-  string info1=d1;
+  string info = DB.App_Value("info");
+  string info1=DB.App_Value("check");
   char[] delim = new char[]{'|'};
       string[] str1,str2;
 	 str1= info1.Split(delim);
@@ -38,10 +37,7 @@ public partial class Admin_Config2 : System.Web.UI.Page
 	   t4.Text=str1[2].ToString();
 	   }
 	 
-  string info=d;
-  char[] delim1 = new char[]{'|'};
-      
-	 str2= info.Split(delim1);
+	 str2= info.Split(delim);
 	 if(str2.Length==5)
      {
 	   t_tel.Text=str2[0].ToString();
@@ -50,11 +46,9 @@ public partial class Admin_Config2 : System.Web.UI.Page
 	   t_address.Text=str2[3].ToString().Replace("'","");
 	   t_zip.Text=str2[4].ToString();
 	   }
-	   string d2=DB.App_Value("send_mail");
-   string info2=d2;
-   char[] delim2 = new char[]{'|'};
+	   string info2=DB.App_Value("send_mail");
    string[] str3;
-	 str3= info2.Split(delim2);
+	 str3= info2.Split(delim);
 	 if(str3.Length==3)
      {
 	   t_smtpserver.Text=str3[0].ToString();
@@ -69,19 +63,17 @@ public partial class Admin_Config2 : System.Web.UI.Page
 }  
 
 protected void btn_Click(object sender, EventArgs e)
-{  string k = "info";
+{
    string v2=t_tel.Text+"|"+t_qq.Text+"|"+t_email.Text+"|"+t_address.Text+"|"+t_zip.Text;
 	  
-   DB.SetValue(k,v2);
-   string k1="check";
+   DB.SetValue("info",v2);
    string v3 = t2.Text + "|"+t3.Text+"|" +t4.Text;
-   DB.SetValue(k1,v3);
+   DB.SetValue("check",v3);
    DB.SetValue("file_k",t_sumUpdate.Text);
    DB.SetValue("file_type",t_updatetype.Text);
    DB.SetValue("update_url",t_updatefile.Text);
-    string k2="send_mail";
    string v4 = t_smtpserver.Text + "|"+t_mailuser.Text+"|" +t_mailpwd.Text;
-   DB.SetValue(k2,v4);
+   DB.SetValue("send_mail",v4);
    Jscript.Alert("修改成功!");
 }
 }

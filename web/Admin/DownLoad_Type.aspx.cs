@@ -59,7 +59,7 @@ public partial class DownLoad_Type : System.Web.UI.Page
             // missing reads the database. It expires 5 minutes after insertion, and reads do not
             // extend it. Label4 shows which source the last row used.
             object obj = Cache["d_class"];
-            DataSet ds = new DataSet();
+            DataSet ds;
             if (obj == null)
             {
                 ds = DB.Return_ds("select id,ClassName_c,parentID from d_class");

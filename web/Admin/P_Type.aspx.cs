@@ -43,7 +43,7 @@ protected void DataList1_ItemDataBound(object sender, DataListItemEventArgs e)
      string id=DataList1.DataKeys[e.Item.ItemIndex].ToString();
      DataList d=(DataList)e.Item.FindControl("DataList2");
 	 object o=Cache["p_class"];
-	 DataSet ds1=new DataSet();
+	 DataSet ds1;
 	 if(o==null)
 	{
 	 ds1=DB.Return_ds("select id,ClassName_c,parentID from p_class");
